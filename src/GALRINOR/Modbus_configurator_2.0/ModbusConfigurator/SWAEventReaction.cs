@@ -1,0 +1,7 @@
+namespace ModbusConfigurator
+{
+    public static class SWAEventReaction
+    {
+        public static string[] EventReaction = { "Ustawienie wyjścia", "Kasowanie wyjścia" };
+    }
+}
