@@ -95,8 +95,7 @@ namespace ModbusConfigurator
         {
             if (!Directory.Exists(IniFile.mIoDescriptionsPath))
             {
-                int lLastIndex = IniFile.mIoDescriptionsPath.LastIndexOf("\\");
-                string lFolderPath = IniFile.mIoDescriptionsPath.Remove(lLastIndex);
+                string lFolderPath = Path.GetDirectoryName(IniFile.mIoDescriptionsPath);
                 Directory.CreateDirectory(lFolderPath);
             }
 

@@ -20,6 +20,11 @@ namespace ModbusConfigurator
         ERROR = (byte)2
     }
 
+    public static class ConfigReplyStates
+    {
+        public const byte Started = (byte)ConfigTransmissionState.IN_PROGRESS;
+    }
+
     public static class ComSettings
     {
         public static int mBaudrate;
@@ -32,7 +37,7 @@ namespace ModbusConfigurator
         public static int mNumberOfRetrys;
     }
 
-    public static class ProtocolDefs
+    public static class SerialProt
     {
         public const UInt16 ENTER_PROGRAMMING_ANS_TIMEOUT = 2000;
         public const UInt16 PAGE_WRITE_SIZE = 128;
@@ -82,12 +87,5 @@ namespace ModbusConfigurator
         WORKING,
         WORKING_NO_SHADOW,
         CONFIG
-    }
-
-    internal struct FullIoDesc
-    {
-        public String mIODescription;
-        public String mSection;
-        public String mIniString;
     }
 }

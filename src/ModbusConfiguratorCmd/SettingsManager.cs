@@ -7,14 +7,15 @@ namespace ModbusConfigurator
     public static class SettingsManager
     {
         private static String mIniFile = "config.ini";
+        private static String mIoDescriptionsFile = "io_descriptions.ini";
         public static String mProgramStartupPath;
         public static void LoadSettings()
         {
             string fullFilePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            int index = fullFilePath.LastIndexOf(@"\");
-            fullFilePath = fullFilePath.Remove(index);
+            fullFilePath = System.IO.Path.GetDirectoryName(fullFilePath);
             mProgramStartupPath = fullFilePath;
-            IniFile.mPath = fullFilePath + "\\" + mIniFile;
+            IniFile.mPath = System.IO.Path.Combine(fullFilePath, mIniFile);
+            IniFile.mIoDescriptionsPath = System.IO.Path.Combine(fullFilePath, mIoDescriptionsFile);
             Load();
         }
 

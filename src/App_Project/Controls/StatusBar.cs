@@ -283,25 +283,25 @@ namespace ModbusConfigurator
             switch (pType)
             {
                 case StatusDisplayImg.INFO:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.INFO;
+                    StatusImage.Image = Properties.Resources.INFO;
                     break;
                 case StatusDisplayImg.FAILURE:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.FAILURE;
+                    StatusImage.Image = Properties.Resources.FAILURE;
                     break;
                 case StatusDisplayImg.DELETED:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.DELETED;
+                    StatusImage.Image = Properties.Resources.DELETED;
                     break;
                 case StatusDisplayImg.WORKING:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.WORKING;
+                    StatusImage.Image = Properties.Resources.WORKING;
                     break;
                 case StatusDisplayImg.WORKING_NO_SHADOW:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.WORKING_NO_SHADOW;
+                    StatusImage.Image = Properties.Resources.WORKING_NO_SHADOW;
                     break;
                 case StatusDisplayImg.CONFIG:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.CONFIG;
+                    StatusImage.Image = Properties.Resources.CONFIG;
                     break;
                 default:
-                    StatusImage.Image = ModbusConfigurator.Properties.Resources.INFO;
+                    StatusImage.Image = Properties.Resources.INFO;
                     break;
             }
         }
@@ -311,19 +311,19 @@ namespace ModbusConfigurator
             switch (pType)
             {
                 case StatusDisplayImg.INFO:
-                    return ModbusConfigurator.Properties.Resources.INFO;
+                    return Properties.Resources.INFO;
                 case StatusDisplayImg.FAILURE:
-                    return ModbusConfigurator.Properties.Resources.FAILURE;
+                    return Properties.Resources.FAILURE;
                 case StatusDisplayImg.DELETED:
-                    return ModbusConfigurator.Properties.Resources.DELETED;
+                    return Properties.Resources.DELETED;
                 case StatusDisplayImg.WORKING:
-                    return ModbusConfigurator.Properties.Resources.WORKING;
+                    return Properties.Resources.WORKING;
                 case StatusDisplayImg.WORKING_NO_SHADOW:
-                    return ModbusConfigurator.Properties.Resources.WORKING_NO_SHADOW;
+                    return Properties.Resources.WORKING_NO_SHADOW;
                 case StatusDisplayImg.CONFIG:
-                    return ModbusConfigurator.Properties.Resources.CONFIG;
+                    return Properties.Resources.CONFIG;
                 default:
-                    return ModbusConfigurator.Properties.Resources.INFO;
+                    return Properties.Resources.INFO;
             }
         }
 

@@ -235,6 +235,7 @@ namespace ModbusConfigurator
                 {
                     mDevice.mOutputs[i] = null;
                     mDevice.mOutputsView[i].Delete();
+                    mDevice.mOutputsView[i] = null;
                     RefreshConfigGrid();
                 }
             }

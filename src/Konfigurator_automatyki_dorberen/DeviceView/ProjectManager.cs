@@ -434,7 +434,7 @@ namespace ModbusConfigurator
                 for (int j = 0; j < pConfigParts[i].mDeviceConfig.mNumberOfActiveOutputs; j++)
                 {
                     Output lOutput = ConvertOutputConfigToOutput(pConfigParts[i].mDeviceConfig.mOutputConfig[j]);
-                    lDevices[i].mOutputs[j] = lOutput;
+                    lDevices[i].mOutputs[lOutput.mOutputNumber] = lOutput;
                 }
             }
             //Dopiero gdy wszystkie wyjścia zostaną odczytane przypisane to

@@ -21,19 +21,19 @@ namespace ModbusConfigurator
             }
 
             public UInt32 mStopBits{
-                get {return (UInt32)(mParams & (0x03000000));}
+                get {return (UInt32)((mParams & (0x03000000)) >> 24);}
                 set {mParams = (UInt32)(mParams & 0xFCFFFFFF | value<<24 & (0x03000000));}
             }
 
             public UInt32 mParity
             {
-                get { return (UInt32)(mParams & (0x0C000000)); }
+                get { return (UInt32)((mParams & (0x0C000000)) >> 26); }
                 set { mParams = (UInt32)(mParams & 0xF3FFFFFF | value<<26 & (0x0C000000)); }
             }
 
             public UInt32 mRes
             {
-                get { return (UInt32)(mParams & (0xF0000000)); }
+                get { return (UInt32)((mParams & (0xF0000000)) >> 28); }
                 set { mParams = (UInt32)(mParams & (0xFFFFFFF) | value<<28 & (0xF0000000)); }
             }
         };
