@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using MainForm = ModbusConfigurator.ModbusConfigurator;
 
 namespace ModbusConfigurator.Tests
@@ -15,14 +17,45 @@ namespace ModbusConfigurator.Tests
     /// </summary>
     public sealed class AppDriver : IDisposable
     {
+        //one UI thread for every program started by the tests, one after another
+        private static readonly BlockingCollection<Action> sUiJobs = new BlockingCollection<Action>();
+        private static readonly Thread sUiThread = StartUiThread();
+
         public MainForm Form { get; private set; }
-        private readonly Thread mUiThread;
+        private readonly ManualResetEventSlim mExited = new ManualResetEventSlim();
+
+        private static Thread StartUiThread()
+        {
+            Thread lThread = new Thread(() =>
+            {
+                foreach (Action lJob in sUiJobs.GetConsumingEnumerable())
+                {
+                    lJob();
+                }
+            });
+            lThread.IsBackground = true;
+            lThread.SetApartmentState(ApartmentState.STA);
+            lThread.Start();
+            return lThread;
+        }
+
+        //exceptions thrown on the UI thread; any of them fails the test when the program closes
+        public readonly List<Exception> UiExceptions = new List<Exception>();
 
         public AppDriver(params string[] pArgs)
         {
-            mUiThread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { pArgs }));
-            mUiThread.SetApartmentState(ApartmentState.STA);
-            mUiThread.Start();
+            Application.ThreadException += (sender, e) => UiExceptions.Add(e.Exception);
+            sUiJobs.Add(() =>
+            {
+                try
+                {
+                    typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { pArgs });
+                }
+                finally
+                {
+                    mExited.Set();
+                }
+            });
             Form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible && !f.IsDisposed));
         }
 
@@ -95,36 +128,53 @@ namespace ModbusConfigurator.Tests
             get { return Ui(() => Find<SplitContainer>(Form).Panel2.Controls[0].Controls.Cast<Control>().FirstOrDefault()); }
         }
 
-        /// <summary>Clicks a main menu item, e.g. Menu("Plik", "Nowy projekt"); the click is posted, so modal windows may open.</summary>
+        /// <summary>Clicks a main menu item, e.g. Menu("Plik", "Nowy projekt"), and returns when its handler has run.</summary>
         public void Menu(params string[] pPath)
         {
-            Ui(() =>
-            {
-                ToolStripItemCollection lItems = Form.MainMenuStrip.Items;
-                ToolStripMenuItem lItem = null;
-                foreach (string lText in pPath)
-                {
-                    lItem = lItems.OfType<ToolStripMenuItem>().First(i => i.Text == lText);
-                    lItems = lItem.DropDownItems;
-                }
-                Form.BeginInvoke(new Action(lItem.PerformClick));
-            });
-            Sync();
+            Ui(() => MenuItem(pPath).PerformClick());
         }
 
-        /// <summary>Selects the node whose text starts with pText (child of pParentText if given) and clicks its context menu item.</summary>
+        /// <summary>Posts a click on a main menu item whose handler opens a modal window; the caller waits for its effect.</summary>
+        public void MenuAsync(params string[] pPath)
+        {
+            Ui(() => Form.BeginInvoke(new Action(MenuItem(pPath).PerformClick)));
+        }
+
+        private ToolStripMenuItem MenuItem(string[] pPath)
+        {
+            ToolStripItemCollection lItems = Form.MainMenuStrip.Items;
+            ToolStripMenuItem lItem = null;
+            foreach (string lText in pPath)
+            {
+                lItem = lItems.OfType<ToolStripMenuItem>().First(i => i.Text == lText);
+                lItems = lItem.DropDownItems;
+            }
+            return lItem;
+        }
+
+        /// <summary>Selects the node whose text starts with pNodeText (child of pParentText if given) and clicks its context menu item.</summary>
         public void Context(string pItem, string pNodeText = null, string pParentText = null)
         {
             if (pNodeText != null)
             {
                 Select(pNodeText, pParentText);
             }
-            Ui(() =>
+            Ui(() => ContextItem(pItem).PerformClick());
+        }
+
+        /// <summary>As Context, for items whose handler opens a modal window.</summary>
+        public void ContextAsync(string pItem, string pNodeText = null, string pParentText = null)
+        {
+            if (pNodeText != null)
             {
-                ToolStripItem lItem = Tree.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == pItem);
-                Form.BeginInvoke(new Action(lItem.PerformClick));
-            });
-            Sync();
+                Select(pNodeText, pParentText);
+            }
+            Ui(() => Form.BeginInvoke(new Action(ContextItem(pItem).PerformClick)));
+        }
+
+        private ToolStripItem ContextItem(string pText)
+        {
+            return Tree.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == pText);
         }
 
         public TreeNode Node(string pText, string pParentText = null)
@@ -143,15 +193,16 @@ namespace ModbusConfigurator.Tests
         public void Select(string pText, string pParentText = null)
         {
             TreeNode lNode = Node(pText, pParentText);
-            Assert(lNode != null, "no node " + pText);
+            Assert(lNode != null, "no node " + pText + " in " + string.Join(", ", Ui(() => Tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()))
+                                  + "; status: " + StatusText);
             Ui(() => Tree.SelectedNode = lNode);
         }
 
-        /// <summary>Waits until posted work on the UI thread has run.</summary>
-        public void Sync()
+        /// <summary>Picks the serial port in the selector beside the menu.</summary>
+        public void SelectPort(string pPortName)
         {
-            Ui(() => { });
-            Ui(() => { });
+            Ui(() => ((ComboBox)Form.MainMenuStrip.Items.OfType<ToolStripControlHost>().First().Control).SelectedItem = pPortName);
+            Assert(Form.GetCurrentPortNumber() == pPortName, "port " + pPortName + " not listed");
         }
 
         public string StatusText
@@ -242,11 +293,21 @@ namespace ModbusConfigurator.Tests
             {
                 Ui(() =>
                 {
+                    //the status bar's timers would outlive the closed program on the shared UI thread
+                    object lStatusBar = typeof(MainForm).GetField("mStatusBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+                    foreach (FieldInfo lField in typeof(StatusBar).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(Timer)))
+                    {
+                        ((Timer)lField.GetValue(lStatusBar)).Dispose();
+                    }
                     Form.mDidChanges = false;
                     Form.Close();
                 });
             }
-            mUiThread.Join(20000);
+            mExited.Wait(20000);
+            if (UiExceptions.Count > 0)
+            {
+                throw new Exception("exception on the UI thread", UiExceptions[0]);
+            }
         }
     }
 }
