@@ -278,7 +278,7 @@ namespace ModbusConfigurator
 
                 if (mSerialInitializationResult==-2)
                 {
-                    MessageBox.Show("Port COM zajęty lub nie istnieje", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    mMainForm.Invoke(new Action(() => MessageBox.Show("Port COM zajęty lub nie istnieje", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                 }
                 Log.AddToDebugLog("Serial port init error");
                 mAllowNext = true;
@@ -608,7 +608,7 @@ namespace ModbusConfigurator
                     
                     if (lFrameCRC != lRecvCRC1)
                     {
-                        MessageBox.Show("Błąd CRC", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        mMainForm.Invoke(new Action(() => MessageBox.Show("Błąd CRC", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                         if(mConfigProcessMgr!=null)
                             mConfigProcessMgr.ReplyFailed();
                         return;

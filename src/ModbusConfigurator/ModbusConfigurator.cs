@@ -226,9 +226,9 @@ namespace ModbusConfigurator
         /// </summary>
         public void SetStatusBar(string pText, StatusDisplayImg pImg, bool pRotating)
         {
-            if (InvokeRequired)
+            if (InvokeRequired || !IsHandleCreated)
             {
-                BeginInvoke(new Action(() => SetStatusBar(pText, pImg, pRotating)));
+                RunOnUiThread(() => SetStatusBar(pText, pImg, pRotating));
                 return;
             }
             if (pRotating)
@@ -248,14 +248,14 @@ namespace ModbusConfigurator
         public void ShowTransmitOk()
         {
             SetStatusBar("Zapis konfiguracji zakończony powodzeniem", StatusDisplayImg.INFO, false);
-            BeginInvoke(new Action(() =>
+            RunOnUiThread(() =>
             {
                 mConfigurator.mHash = HashGenerator.CreateHash(mDevTreeView.Nodes);
                 mConfigurator.AddToQueue(Frames.SET_CONFIG_HASH);
                 IOStringManager.New();
                 IOStringManager.AddTreeNodesToList(mDeviceView);
                 IOStringManager.SaveDescriptionsToDisk();
-            }));
+            });
         }
 
         public void ShowTransmitFailure()
@@ -286,26 +286,26 @@ namespace ModbusConfigurator
 
         public void PassGetReplyToConfigForm(Frames.ModbusParamsFrame pFrame)
         {
-            BeginInvoke(new Action(() =>
+            RunOnUiThread(() =>
             {
                 if (mConfigForm != null)
                 {
                     mConfigForm.ShowModbusParams(pFrame);
                 }
                 SetStatusBar("Odczyt parametrów Modbus zakończony powodzeniem", StatusDisplayImg.INFO, false);
-            }));
+            });
         }
 
         public void PassSetReplyToConfigForm(Frames.ModbusParamsFrame pFrame)
         {
-            BeginInvoke(new Action(() =>
+            RunOnUiThread(() =>
             {
                 if (mConfigForm != null)
                 {
                     mConfigForm.ShowModbusParams(pFrame);
                 }
                 SetStatusBar("Zapis parametrów Modbus zakończony powodzeniem", StatusDisplayImg.INFO, false);
-            }));
+            });
         }
 
         /// <summary>
@@ -330,6 +330,15 @@ namespace ModbusConfigurator
         #endregion
 
         #region Drzewo modułów
+        //wywołanie na wątku okna; po zamknięciu okna już nie ma gdzie
+        private void RunOnUiThread(Action pAction)
+        {
+            if (IsHandleCreated)
+            {
+                BeginInvoke(pAction);
+            }
+        }
+
         private void ShowView(Panel pPanel)
         {
             mMainPanel.Controls.Clear();
@@ -625,11 +634,7 @@ namespace ModbusConfigurator
         {
             Thread lWaiter = new Thread(() =>
             {
-                Stopwatch lStopwatch = Stopwatch.StartNew();
-                while (!pReceived() && lStopwatch.ElapsedMilliseconds < 2 * ComSettings.mReplyTimeout + 500)
-                {
-                    Thread.Sleep(10);
-                }
+                WaitFor(pReceived);
                 if (pReceived())
                 {
                     if (pOnReply != null)
@@ -670,7 +675,7 @@ namespace ModbusConfigurator
         {
             mConfigurator.mReceivedHash = false;
             mConfigurator.AddToQueue(Frames.GET_CONFIG_HASH);
-            WaitForReply(() => mConfigurator.mReceivedHash, () => BeginInvoke(new Action(() =>
+            WaitForReply(() => mConfigurator.mReceivedHash, () => RunOnUiThread(() =>
             {
                 if (mConfigurator.mRecvHash == HashGenerator.CreateHash(mDevTreeView.Nodes))
                 {
@@ -680,7 +685,7 @@ namespace ModbusConfigurator
                 {
                     SetStatusBar("Konfiguracja urządzenia różni się od projektu", StatusDisplayImg.FAILURE, false);
                 }
-            })), "Brak odpowiedzi urządzenia");
+            }), "Brak odpowiedzi urządzenia");
         }
 
         private void ResetMenuItem_Click(object sender, EventArgs e)
@@ -740,7 +745,7 @@ namespace ModbusConfigurator
                 mConfigurator.mResetAckReceived = false;
                 mConfigurator.AddToQueue(Frames.RESET_CMD);
                 WaitFor(() => mConfigurator.mResetAckReceived);
-                BeginInvoke(new Action(() =>
+                RunOnUiThread(() =>
                 {
                     int lResult;
                     mFirmwareManager = new FirmwareManager(this, pFilePath, mConfigurator.GetSerial(), GetCurrentPortNumber(),
@@ -749,7 +754,7 @@ namespace ModbusConfigurator
                     {
                         FirmwareUpgradeFinished(-1);
                     }
-                }));
+                });
             });
             lPreparation.IsBackground = true;
             lPreparation.Start();

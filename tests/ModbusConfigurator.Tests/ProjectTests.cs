@@ -284,9 +284,14 @@ namespace ModbusConfigurator.Tests
             }
         }
 
-        internal static void ChooseFile(AppDriver pApp, string pDialogField, string pPath)
+        private static void ChooseFile(AppDriver pApp, string pDialogField, string pPath)
         {
-            FileDialog lDialog = (FileDialog)typeof(ProjectManager).GetField(pDialogField, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ChooseFile(pApp, (FileDialog)typeof(ProjectManager).GetField(pDialogField, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), pPath);
+        }
+
+        /// <summary>Types the path into the open file dialog and clicks its open/save button.</summary>
+        internal static void ChooseFile(AppDriver pApp, FileDialog lDialog, string pPath)
+        {
             Form lDialogForm = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog);
             AppDriver.WaitUntil(() => pApp.Ui(() => lDialogForm.Visible));
             pApp.Ui(() =>

@@ -1,0 +1,103 @@
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ModbusConfigurator.Tests
+{
+    /// <summary>
+    /// HDLC framing, CRC and the error paths of Configurator.GetMessage, against a device played by the test.
+    /// </summary>
+    public class ProtocolTests
+    {
+        [Fact]
+        public void Crc16_IsTheModbusCrcOfTheGivenLength()
+        {
+            Assert.Equal(0x4B37, CRC.CountCRC16(Encoding.ASCII.GetBytes("123456789+"), 9));
+        }
+
+        [Fact]
+        public void Hdlc_FramesLengthPayloadAndCrcWithControlBytesStuffed()
+        {
+            byte[] lPayload = { 0x10, HDLC.START_SEQ, HDLC.END_SEQ, HDLC.MASK_ESCAPE, 0x20 };
+            byte[] lFrame = HDLC.EncodeFrame(lPayload);
+            Assert.Equal(RawDevice.Frame(RawDevice.Content(lPayload)), lFrame);
+
+            byte[] lDecoded;
+            ushort lLength = HDLC.DecodeFrame(HDLC.EmptyFrame(lFrame), out lDecoded);
+            Assert.Equal(RawDevice.Content(lPayload), lDecoded.Take(lLength));
+        }
+
+        private static AppDriver Start(RawDevice pDevice)
+        {
+            AppDriver lApp = new AppDriver();
+            lApp.SelectPort(pDevice.Link);
+            return lApp;
+        }
+
+        [Fact]
+        public void ShortReply_IsATransmitFailure()
+        {
+            using (RawDevice lDevice = new RawDevice())
+            using (AppDriver lApp = Start(lDevice))
+            {
+                lApp.Menu("Urządzenie", "Informacje o urządzeniu");
+                Assert.Equal(Frames.PING, lDevice.ReadRequest()[0]);
+                lDevice.Send(new byte[] { HDLC.START_SEQ, 0x01, HDLC.END_SEQ });
+                lApp.WaitForStatus("Wysyłanie do urządzenia zakończone niepowodzeniem");
+            }
+        }
+
+        [Fact]
+        public void ConfigurationWrite_IsRetriedAfterBadLengthBadCrcAndNok()
+        {
+            using (RawDevice lDevice = new RawDevice())
+            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.OK))
+            {
+                lApp.Menu("Urządzenie", "Zapisz konfigurację do urządzenia");
+                byte[] lRequest = lDevice.ReadRequest();
+                Assert.Equal(new byte[] { Frames.WRITE_MODULE_CONFIGURATION, 1, 1 }, lRequest.Take(3));
+
+                byte[] lOk = RawDevice.Content(Frames.WRITE_MODULE_CONFIGURATION_ANS_OK);
+                byte[] lBadLength = (byte[])lOk.Clone();
+                lBadLength[0] = 2;
+                byte[] lBadCrc = (byte[])lOk.Clone();
+                lBadCrc[3] ^= 0xFF;
+                foreach (byte[] lBadReply in new[] { lBadLength, lBadCrc, RawDevice.Content(Frames.WRITE_MODULE_CONFIGURATION_ANS_NOK) })
+                {
+                    lDevice.Send(RawDevice.Frame(lBadReply));
+                    Assert.Equal(lRequest, lDevice.ReadRequest());
+                }
+                lDevice.Send(RawDevice.Frame(lOk));
+                lApp.WaitForStatus("Zapis konfiguracji zakończony powodzeniem");
+                Assert.Equal(new[] { "Błąd CRC" }, lBoxes.Texts);
+                Assert.Equal(Frames.SET_CONFIG_HASH, lDevice.ReadRequest()[0]);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationWrite_FailsAfterTheLastRetryAndOnTheAbortSequence()
+        {
+            using (RawDevice lDevice = new RawDevice())
+            using (AppDriver lApp = Start(lDevice))
+            {
+                lApp.Menu("Urządzenie", "Zapisz konfigurację do urządzenia");
+                for (int i = 0; i <= ComSettings.mNumberOfRetrys; i++)
+                {
+                    Assert.Equal(Frames.WRITE_MODULE_CONFIGURATION, lDevice.ReadRequest()[0]);
+                    lDevice.Send(RawDevice.Frame(RawDevice.Content(Frames.WRITE_MODULE_CONFIGURATION_ANS_NOK)));
+                }
+                lApp.WaitForStatus("Wysyłanie do urządzenia zakończone niepowodzeniem");
+
+                lApp.Ui(() => lApp.Form.SetStatusBar("Gotowy", StatusDisplayImg.INFO, false));
+                lApp.WaitForStatus("Gotowy");
+                lApp.Menu("Urządzenie", "Zapisz konfigurację do urządzenia");
+                Assert.Equal(Frames.WRITE_MODULE_CONFIGURATION, lDevice.ReadRequest()[0]);
+                lDevice.Send(Enumerable.Repeat(HDLC.START_SEQ, 8).ToArray());
+                Assert.Throws<System.TimeoutException>(() => lDevice.ReadRequest(1500));
+                AppDriver.WaitUntil(() => lApp.StatusText.Contains("niepowodzeniem") || lApp.StatusText.Contains("Brak odpowiedzi"));
+            }
+        }
+    }
+}
