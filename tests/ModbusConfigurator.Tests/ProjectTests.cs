@@ -84,6 +84,11 @@ namespace ModbusConfigurator.Tests
                 Assert.Equal(new byte[] { 2, 1 }, new[] { lOutput.mEventReactionDevAddr[0], lOutput.mEventReactionInputNo[0] });
                 Assert.True(lApp.Form.mDidChanges);
 
+                lApp.Select("Wyjście #1", "Przekaźniki");
+                Edit<TabControl>(lApp, "mTabControl", t => t.SelectedIndex = 1);
+                lApp.Select("Syrena", "Przekaźniki");
+                Assert.Equal(1, View<TabControl>(lApp, "mTabControl").SelectedIndex);
+
                 lApp.Menu("Widok", "Widok systemu");
                 DataGridView lGrid = lApp.Ui(() => AppDriver.Find<DataGridView>(lApp.CurrentView));
                 string[][] lRows = lApp.Ui(() => lGrid.Rows.Cast<DataGridViewRow>()
