@@ -44,7 +44,7 @@ namespace ModbusConfigurator
         /// </summary>
         public void ShowModbusParams(Frames.ModbusParamsFrame pFrame)
         {
-            AddressNumeric.Value = Math.Max(AddressNumeric.Minimum, pFrame.mModbusParams.mDeviceAddress);
+            AddressNumeric.Value = pFrame.mModbusParams.mDeviceAddress;
             BaudrateComboBox.SelectedItem = pFrame.mModbusParams.mSerialParams.mBaudrate.ToString();
             StopBitsComboBox.SelectedIndex = Math.Max(0, (int)pFrame.mModbusParams.mSerialParams.mStopBits - 1);
             ParityComboBox.SelectedIndex = (int)Math.Min(2, pFrame.mModbusParams.mSerialParams.mParity);
@@ -110,8 +110,7 @@ namespace ModbusConfigurator
             // AddressNumeric
             //
             AddressNumeric.Location = new System.Drawing.Point(130, 12);
-            AddressNumeric.Minimum = 1;
-            AddressNumeric.Maximum = 247;
+            AddressNumeric.Maximum = 255;
             AddressNumeric.Name = "AddressNumeric";
             AddressNumeric.Size = new System.Drawing.Size(120, 20);
             //

@@ -49,6 +49,8 @@ namespace ModbusConfigurator.Tests
                     lApp.WaitForStatus("Aktualizacja firmware'u zakończona powodzeniem", 30000);
                     Assert.Equal(lBody, File.ReadAllBytes(lDevice.ImagePath));
                     AppDriver.WaitUntil(() => !Application.OpenForms.OfType<ProgressForm>().Any());
+                    lApp.Menu("Urządzenie", "Informacje o urządzeniu");
+                    lApp.WaitForStatus("Firmware: 2.1, wersja sprzętu: HW1");
                 }
             }
             finally
