@@ -198,6 +198,14 @@ namespace ModbusConfigurator.Tests
             Ui(() => Tree.SelectedNode = lNode);
         }
 
+        /// <summary>Starts the program and picks pPortName in its port selector.</summary>
+        public static AppDriver OnPort(string pPortName, params string[] pArgs)
+        {
+            AppDriver lApp = new AppDriver(pArgs);
+            lApp.SelectPort(pPortName);
+            return lApp;
+        }
+
         /// <summary>Picks the serial port in the selector beside the menu.</summary>
         public void SelectPort(string pPortName)
         {

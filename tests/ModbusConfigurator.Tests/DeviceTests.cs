@@ -10,18 +10,11 @@ namespace ModbusConfigurator.Tests
     /// </summary>
     public class DeviceTests
     {
-        internal static AppDriver Start(StandIn pDevice, params string[] pArgs)
-        {
-            AppDriver lApp = new AppDriver(pArgs);
-            lApp.SelectPort(pDevice.Link);
-            return lApp;
-        }
-
         [Fact]
         public void DeviceInfo_ShowsFirmwareHardwareAndEepromSize()
         {
             using (StandIn lDevice = new StandIn("HW7", "3.0.1"))
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Informacje o urządzeniu");
                 lApp.WaitForStatus("Firmware: 3.0.1, wersja sprzętu: HW7, EEPROM: 1024 B");
@@ -32,7 +25,7 @@ namespace ModbusConfigurator.Tests
         public void Configuration_IsWrittenCheckedAndReadBack()
         {
             using (StandIn lDevice = new StandIn())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 ProjectTests.BuildProject(lApp);
                 lApp.Select("Wyjście #2", "Przekaźniki");
@@ -73,7 +66,7 @@ namespace ModbusConfigurator.Tests
         public void Reset_IsAcknowledged()
         {
             using (StandIn lDevice = new StandIn())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Resetuj urządzenie");
                 lApp.WaitForStatus("Urządzenie potwierdziło reset");
@@ -84,7 +77,7 @@ namespace ModbusConfigurator.Tests
         public void Speed_IsSetOnTheDeviceAndUsedFromThenOn()
         {
             using (StandIn lDevice = new StandIn())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Prędkość transmisji", "57600");
                 lApp.WaitForStatus("Ustawienie prędkości transmisji zakończone powodzeniem");
@@ -97,7 +90,7 @@ namespace ModbusConfigurator.Tests
         public void ModbusParameters_WrittenAreReadBack()
         {
             using (StandIn lDevice = new StandIn())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Parametry Modbus...");
                 ConfigForm lForm = AppDriver.WaitFor(() => Application.OpenForms.OfType<ConfigForm>().FirstOrDefault(f => f.Visible));
@@ -133,7 +126,7 @@ namespace ModbusConfigurator.Tests
         public void WithoutTheDevice_EachCommandSaysItFailed()
         {
             StandIn lDevice = new StandIn();
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.OK))
             {
                 lDevice.Dispose();

@@ -39,7 +39,7 @@ namespace ModbusConfigurator.Tests
             try
             {
                 using (StandIn lDevice = new StandIn("HW1"))
-                using (AppDriver lApp = DeviceTests.Start(lDevice))
+                using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
                 {
                     byte[] lBody = WriteFirmwareFile(lPath, "HW1");
                     lApp.MenuAsync("Urządzenie", "Aktualizacja firmware'u...");
@@ -68,7 +68,7 @@ namespace ModbusConfigurator.Tests
                 byte[] lBody = WriteFirmwareFile(lPath, "HW2");
                 using (StandIn lDevice = new StandIn("HW1"))
                 {
-                    using (AppDriver lApp = DeviceTests.Start(lDevice))
+                    using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
                     using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.OK))
                     {
                         StartUpgrade(lApp, lPath);
@@ -77,7 +77,7 @@ namespace ModbusConfigurator.Tests
                         lApp.WaitForStatus("Aktualizacja firmware'u zakończona niepowodzeniem");
                         Assert.False(File.Exists(lDevice.ImagePath));
                     }
-                    using (AppDriver lApp = DeviceTests.Start(lDevice, "/serwis"))
+                    using (AppDriver lApp = AppDriver.OnPort(lDevice.Link, "/serwis"))
                     using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.Yes))
                     {
                         Assert.EndsWith("TRYB SERWISOWY", lApp.Ui(() => lApp.Form.Text));
@@ -98,7 +98,7 @@ namespace ModbusConfigurator.Tests
         public void Upgrade_FromAnUnreadableFileSaysSo()
         {
             using (StandIn lDevice = new StandIn())
-            using (AppDriver lApp = DeviceTests.Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.OK))
             {
                 StartUpgrade(lApp, Path.Combine(Path.GetTempPath(), "brak_" + Guid.NewGuid().ToString("N") + ".bin"));

@@ -28,18 +28,11 @@ namespace ModbusConfigurator.Tests
             Assert.Equal(RawDevice.Content(lPayload), lDecoded.Take(lLength));
         }
 
-        private static AppDriver Start(RawDevice pDevice)
-        {
-            AppDriver lApp = new AppDriver();
-            lApp.SelectPort(pDevice.Link);
-            return lApp;
-        }
-
         [Fact]
         public void ShortReply_IsATransmitFailure()
         {
             using (RawDevice lDevice = new RawDevice())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Informacje o urządzeniu");
                 Assert.Equal(Frames.PING, lDevice.ReadRequest()[0]);
@@ -52,7 +45,7 @@ namespace ModbusConfigurator.Tests
         public void ConfigurationWrite_IsRetriedAfterBadLengthBadCrcAndNok()
         {
             using (RawDevice lDevice = new RawDevice())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.OK))
             {
                 lApp.Menu("Urządzenie", "Zapisz konfigurację do urządzenia");
@@ -80,7 +73,7 @@ namespace ModbusConfigurator.Tests
         public void ConfigurationWrite_FailsAfterTheLastRetryAndOnTheAbortSequence()
         {
             using (RawDevice lDevice = new RawDevice())
-            using (AppDriver lApp = Start(lDevice))
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
             {
                 lApp.Menu("Urządzenie", "Zapisz konfigurację do urządzenia");
                 for (int i = 0; i <= ComSettings.mNumberOfRetrys; i++)
