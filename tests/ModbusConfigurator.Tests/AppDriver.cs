@@ -312,6 +312,9 @@ namespace ModbusConfigurator.Tests
                 });
             }
             mExited.Wait(20000);
+            //libgdiplus is not thread-safe: the closed program's fonts and bitmaps are finalized now, before the next one draws
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             if (UiExceptions.Count > 0)
             {
                 throw new Exception("exception on the UI thread", UiExceptions[0]);
