@@ -59,6 +59,12 @@ namespace ModbusConfigurator
         private void WriteButton_Click(object sender, EventArgs e)
         {
             Configurator lConfigurator = mMainForm.GetConfigurator();
+            //Mono nie zawsze przejmuje wpisany tekst do Value przed Enter
+            decimal lTypedAddress;
+            if (decimal.TryParse(AddressNumeric.Text, out lTypedAddress))
+            {
+                AddressNumeric.Value = Math.Min(Math.Max(lTypedAddress, AddressNumeric.Minimum), AddressNumeric.Maximum);
+            }
             lConfigurator.mModbusParamsFrame.mModbusParams.mDeviceAddress = (byte)AddressNumeric.Value;
             lConfigurator.mModbusParamsFrame.mModbusParams.mSerialParams.mBaudrate = Convert.ToUInt32(BaudrateComboBox.SelectedItem);
             lConfigurator.mModbusParamsFrame.mModbusParams.mSerialParams.mStopBits = (uint)StopBitsComboBox.SelectedIndex + 1;

@@ -563,6 +563,7 @@ namespace ModbusConfigurator
             if (lResult == DialogResult.Yes)
             {
                 ProjectManager.ShowSaveDialog();
+                return !mDidChanges;
             }
             return lResult != DialogResult.Cancel;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -94,31 +95,40 @@ namespace ModbusConfigurator.Tests
             {
                 lApp.Menu("Urządzenie", "Parametry Modbus...");
                 ConfigForm lForm = AppDriver.WaitFor(() => Application.OpenForms.OfType<ConfigForm>().FirstOrDefault(f => f.Visible));
+                NumericUpDown lAddress = lApp.Ui(() => AppDriver.Find<NumericUpDown>(lForm, "AddressNumeric"));
+                Action<string> lClick = pButton =>
+                {
+                    lApp.Ui(() => AppDriver.Find<Button>(lForm, pButton + "Button").PerformClick());
+                    lApp.WaitForStatus((pButton == "Read" ? "Odczyt" : "Zapis") + " parametrów Modbus zakończony powodzeniem");
+                };
+                lClick("Read");
                 lApp.Ui(() =>
                 {
-                    AppDriver.Find<NumericUpDown>(lForm, "AddressNumeric").Value = 7;
+                    //adres wpisany bez Enter
+                    lAddress.Text = "7";
                     AppDriver.Find<ComboBox>(lForm, "BaudrateComboBox").SelectedItem = "19200";
                     AppDriver.Find<ComboBox>(lForm, "StopBitsComboBox").SelectedIndex = 1;
                     AppDriver.Find<ComboBox>(lForm, "ParityComboBox").SelectedIndex = 2;
-                    AppDriver.Find<Button>(lForm, "WriteButton").PerformClick();
                 });
-                lApp.WaitForStatus("Zapis parametrów Modbus zakończony powodzeniem");
+                lClick("Write");
                 lApp.Ui(() =>
                 {
-                    AppDriver.Find<NumericUpDown>(lForm, "AddressNumeric").Value = 1;
                     AppDriver.Find<ComboBox>(lForm, "BaudrateComboBox").SelectedItem = "9600";
                     AppDriver.Find<ComboBox>(lForm, "StopBitsComboBox").SelectedIndex = 0;
                     AppDriver.Find<ComboBox>(lForm, "ParityComboBox").SelectedIndex = 0;
-                    AppDriver.Find<Button>(lForm, "ReadButton").PerformClick();
                 });
-                lApp.WaitForStatus("Odczyt parametrów Modbus zakończony powodzeniem");
+                lClick("Read");
                 Assert.Equal(new object[] { 7m, "19200", "2", "Parzysta" }, lApp.Ui(() => new object[]
                 {
-                    AppDriver.Find<NumericUpDown>(lForm, "AddressNumeric").Value,
+                    lAddress.Value,
                     AppDriver.Find<ComboBox>(lForm, "BaudrateComboBox").Text,
                     AppDriver.Find<ComboBox>(lForm, "StopBitsComboBox").Text,
                     AppDriver.Find<ComboBox>(lForm, "ParityComboBox").Text
                 }));
+                lApp.Ui(() => lAddress.Text = "5");
+                lClick("Write");
+                lClick("Read");
+                Assert.Equal(5m, lApp.Ui(() => lAddress.Value));
             }
         }
 

@@ -104,19 +104,46 @@ namespace ModbusConfigurator.Tests
         [Fact]
         public void NewProject_AsksToSaveChangesAndLeavesOnlyTheMaster()
         {
-            using (AppDriver lApp = new AppDriver())
+            string lPath = Path.Combine(Path.GetTempPath(), "projekt_" + Guid.NewGuid().ToString("N") + ".dam");
+            try
             {
-                lApp.Context("Dodaj moduł", "Master");
-                using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.No))
+                using (AppDriver lApp = new AppDriver())
                 {
-                    lApp.MenuAsync("Plik", "Nowy projekt");
-                    lBoxes.WaitForCount(1);
-                    Assert.Contains("niezapisane zmiany", lBoxes.Texts[0]);
+                    lApp.Context("Dodaj moduł", "Master");
+                    FileDialog lSaveDialog = (FileDialog)typeof(ProjectManager).GetField("mSaveProjectDialog", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.Yes))
+                    {
+                        lApp.MenuAsync("Plik", "Nowy projekt");
+                        lBoxes.WaitForCount(1);
+                        Assert.Contains("niezapisane zmiany", lBoxes.Texts[0]);
+                        Form lDialogForm = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lSaveDialog);
+                        AppDriver.WaitUntil(() => lApp.Ui(() => lDialogForm.Visible));
+                        lApp.Ui(() => ((Button)typeof(FileDialog).GetField("cancelButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lSaveDialog)).PerformClick());
+                        AppDriver.WaitUntil(() => lApp.Ui(() => !lDialogForm.Visible));
+                        Assert.Equal(2, NodeTexts(lApp).Length);
+                        Assert.True(lApp.Form.mDidChanges);
+
+                        lApp.MenuAsync("Plik", "Nowy projekt");
+                        lBoxes.WaitForCount(2);
+                        ChooseFile(lApp, lSaveDialog, lPath);
+                        lApp.WaitForStatus("Utworzono nowy projekt");
+                        Assert.True(File.Exists(lPath));
+                    }
+                    lApp.Context("Dodaj moduł", "Master");
+                    using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.No))
+                    {
+                        lApp.MenuAsync("Plik", "Nowy projekt");
+                        lBoxes.WaitForCount(1);
+                    }
+                    AppDriver.WaitUntil(() => NodeTexts(lApp).Length == 1);
+                    Assert.Equal("Master [8I8O] Adres: 0", lApp.Ui(() => lApp.Tree.SelectedNode.Text));
+                    Assert.Equal(1, lApp.Form.mModulesCount);
+                    Assert.False(lApp.Form.mDidChanges);
                 }
-                AppDriver.WaitUntil(() => NodeTexts(lApp).Length == 1);
-                Assert.Equal("Master [8I8O] Adres: 0", lApp.Ui(() => lApp.Tree.SelectedNode.Text));
-                Assert.Equal(1, lApp.Form.mModulesCount);
-                Assert.False(lApp.Form.mDidChanges);
+            }
+            finally
+            {
+                File.Delete(lPath);
             }
         }
 
@@ -306,6 +333,20 @@ namespace ModbusConfigurator.Tests
             AppDriver.WaitUntil(() => pApp.Ui(() => !lDialogForm.Visible));
         }
 
+        private static void SaveAndReopen(AppDriver pApp, string pPath)
+        {
+            pApp.MenuAsync("Plik", "Zapisz projekt...");
+            ChooseFile(pApp, "mSaveProjectDialog", pPath);
+            pApp.WaitForStatus("Zapis do pliku zakończony powodzeniem");
+            Assert.False(pApp.Form.mDidChanges);
+
+            pApp.Menu("Plik", "Nowy projekt");
+            AppDriver.WaitUntil(() => NodeTexts(pApp).Length == 1);
+            pApp.MenuAsync("Plik", "Otwórz projekt...");
+            ChooseFile(pApp, "mLoadProjectDialog", pPath);
+            pApp.WaitForStatus("Odczyt projektu zakończony powodzeniem");
+        }
+
         [Fact]
         public void SaveAndOpen_GiveBackTheSameProject()
         {
@@ -316,17 +357,7 @@ namespace ModbusConfigurator.Tests
                 {
                     BuildProject(lApp);
                     string[] lTexts = NodeTexts(lApp);
-                    lApp.MenuAsync("Plik", "Zapisz projekt...");
-                    ChooseFile(lApp, "mSaveProjectDialog", lPath);
-                    lApp.WaitForStatus("Zapis do pliku zakończony powodzeniem");
-                    Assert.False(lApp.Form.mDidChanges);
-
-                    lApp.Menu("Plik", "Nowy projekt");
-                    AppDriver.WaitUntil(() => NodeTexts(lApp).Length == 1);
-                    lApp.MenuAsync("Plik", "Otwórz projekt...");
-                    ChooseFile(lApp, "mLoadProjectDialog", lPath);
-                    lApp.WaitForStatus("Odczyt projektu zakończony powodzeniem");
-
+                    SaveAndReopen(lApp, lPath);
                     Assert.Equal(lTexts, NodeTexts(lApp));
                     Output lOutput = SyrenaOutput(lApp);
                     Assert.Equal(new uint[] { 15, 300 }, new[] { lOutput.mActivationDelay, lOutput.mActivationTime });
@@ -336,6 +367,57 @@ namespace ModbusConfigurator.Tests
                     Assert.Equal(300, View<NumericUpDown>(lApp, "OutputActivationTimeNumeric").Value);
                     Assert.Equal("Czujka #2", lApp.Ui(() => ((InputView)View<ComboBox>(lApp, "FirstEventInputComboBox").SelectedItem).FullInputDesc));
                     Assert.True(View<CheckBox>(lApp, "DWACheckBox3").Checked);
+
+                    lApp.Select("Przekaźniki");
+                    using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.No))
+                    {
+                        Edit<ComboBox>(lApp, "DeviceTypeComboBox", c => c.SelectedItem = "16RO");
+                        Assert.Contains("Zmiana rodzaju modułu", lBoxes.Texts.Single());
+                    }
+                    Assert.Equal("6RO", View<ComboBox>(lApp, "DeviceTypeComboBox").Text);
+                }
+            }
+            finally
+            {
+                File.Delete(lPath);
+            }
+        }
+    
+
+        [Fact]
+        public void OutputEvents_KeepTheirModuleAndInputWhenNodesAreAddedAndAddressesChange()
+        {
+            string lPath = Path.Combine(Path.GetTempPath(), "projekt_" + Guid.NewGuid().ToString("N") + ".dam");
+            try
+            {
+                using (AppDriver lApp = new AppDriver())
+                {
+                    lApp.Context("Dodaj wejście", "Master");
+                    lApp.Context("Dodaj wejście");
+                    lApp.Context("Dodaj moduł");
+                    Edit<TextBox>(lApp, "DeviceDescTextBox", t => t.Text = "Czujniki");
+                    lApp.Context("Dodaj wejście");
+                    Edit<ComboBox>(lApp, "InputNumberComboBox", c => c.SelectedIndex = 2);
+                    lApp.Context("Dodaj wyjście", "Master");
+                    Edit<CheckBox>(lApp, "FirstEvCheckBox", c => c.Checked = true);
+                    Edit<ComboBox>(lApp, "FirstEventInputComboBox", c => c.SelectedIndex = 1);
+                    Edit<CheckBox>(lApp, "SecondEvCheckBox", c => c.Checked = true);
+                    Edit<ComboBox>(lApp, "SecondEventSourceComboBox", c => c.SelectedItem = lApp.Node("Czujniki"));
+
+                    lApp.Select("Czujniki");
+                    Edit<NumericUpDown>(lApp, "DeviceAddrNumeric", n => n.Value = 4);
+                    lApp.Context("Dodaj moduł");
+                    Edit<TextBox>(lApp, "DeviceDescTextBox", t => t.Text = "Alarmy");
+                    lApp.Context("Dodaj wejście", "Czujniki");
+                    lApp.Select("Wyjście #1", "Master");
+                    Assert.Equal("Wejście #2", lApp.Ui(() => View<ComboBox>(lApp, "FirstEventInputComboBox").Text));
+                    Assert.Equal("Czujniki [8I8O] Adres: 4", lApp.Ui(() => View<ComboBox>(lApp, "SecondEventSourceComboBox").Text));
+                    SaveAndReopen(lApp, lPath);
+
+                    Output lOutput = lApp.Form.mDeviceView[0].mDevice.mOutputs[0];
+                    Assert.True(lOutput.mEventActive[0] && lOutput.mEventActive[1]);
+                    Assert.Equal(new byte[] { 0, 1, 4, 2 }, new[] { lOutput.mEventReactionDevAddr[0], lOutput.mEventReactionInputNo[0],
+                                                                    lOutput.mEventReactionDevAddr[1], lOutput.mEventReactionInputNo[1] });
                 }
             }
             finally

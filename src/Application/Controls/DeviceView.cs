@@ -168,6 +168,7 @@ namespace ModbusConfigurator
             DeviceDescTextBox.Text = mDevice.mDevDesc;
             DeviceAddrNumeric.Value = mDevice.mDevAddr;
             DeviceTypeComboBox.SelectedItem = mDevice.mDevName;
+            mPreviouslySelectedDevTypeInd = DeviceTypeComboBox.SelectedIndex;
         }
 
         /// <summary>

@@ -1970,14 +1970,18 @@ namespace ModbusConfigurator
 
         public void RefreshBindings()
         {
-            if (this.mDevicesComboBoxBindSource != null)
+            //adres modułu mógł się zmienić od wyboru źródła zdarzenia
+            foreach (System.Windows.Forms.ComboBox lSourceComboBox in new[] { this.FirstEventSourceComboBox, this.SecondEventSourceComboBox, this.ThirdEventSourceComboBox, this.FourthEventSourceComboBox })
             {
-                this.mDevicesComboBoxBindSource.ResetBindings(false);
+                DeviceView lDevView = this.mMainForm.GetDeviceFromNode(lSourceComboBox.SelectedItem as System.Windows.Forms.TreeNode);
+                if (lDevView != null)
+                {
+                    this.mOutput.mEventReactionDevAddr[GetIndexFromControlName(lSourceComboBox)] = lDevView.mDevice.mDevAddr;
+                }
             }
-            if (this.mAvailableInputsBindSource != null)
-            {
-                this.mAvailableInputsBindSource.ResetBindings(false);
-            }
+            SuspendEvents();
+            InitComboBoxesDataSources(this.mNodes);
+            UnsuspendEvents();
 
         }
 
@@ -3148,7 +3152,7 @@ namespace ModbusConfigurator
 
                             if ((!this.mLoadingProject) && lComboBox.Items.Count > 0)
                             {
-                                this.mOutput.mEventReactionInputNo[lEventIndex] = (byte)lComboBox.SelectedIndex;
+                                this.mOutput.mEventReactionInputNo[lEventIndex] = lDevView.mInputsViewList[lComboBox.SelectedIndex].mInput.mInputNumber;
                             }
                         }
                     }
