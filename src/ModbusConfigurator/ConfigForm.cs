@@ -45,6 +45,7 @@ namespace ModbusConfigurator
         public void ShowModbusParams(Frames.ModbusParamsFrame pFrame)
         {
             AddressNumeric.Value = pFrame.mModbusParams.mDeviceAddress;
+            AddressNumeric.Text = pFrame.mModbusParams.mDeviceAddress.ToString();      //Value równe poprzedniemu nie zastępuje wpisanego tekstu
             BaudrateComboBox.SelectedItem = pFrame.mModbusParams.mSerialParams.mBaudrate.ToString();
             StopBitsComboBox.SelectedIndex = Math.Max(0, (int)pFrame.mModbusParams.mSerialParams.mStopBits - 1);
             ParityComboBox.SelectedIndex = (int)Math.Min(2, pFrame.mModbusParams.mSerialParams.mParity);

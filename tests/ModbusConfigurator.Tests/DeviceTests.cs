@@ -127,8 +127,9 @@ namespace ModbusConfigurator.Tests
                 }));
                 lApp.Ui(() => lAddress.Text = "5");
                 lClick("Write");
+                lApp.Ui(() => lAddress.Text = "8");
                 lClick("Read");
-                Assert.Equal(5m, lApp.Ui(() => lAddress.Value));
+                Assert.Equal(new object[] { 5m, "5" }, lApp.Ui(() => new object[] { lAddress.Value, lAddress.Text }));
             }
         }
 
