@@ -110,22 +110,18 @@ namespace ModbusConfigurator.Tests
                 using (AppDriver lApp = new AppDriver())
                 {
                     lApp.Context("Dodaj moduł", "Master");
-                    FileDialog lSaveDialog = (FileDialog)typeof(ProjectManager).GetField("mSaveProjectDialog", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
                     using (AppDriver.MessageBoxAnswerer lBoxes = AppDriver.AnswerMessageBoxes(DialogResult.Yes))
                     {
                         lApp.MenuAsync("Plik", "Nowy projekt");
                         lBoxes.WaitForCount(1);
                         Assert.Contains("niezapisane zmiany", lBoxes.Texts[0]);
-                        Form lDialogForm = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lSaveDialog);
-                        AppDriver.WaitUntil(() => lApp.Ui(() => lDialogForm.Visible));
-                        lApp.Ui(() => ((Button)typeof(FileDialog).GetField("cancelButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lSaveDialog)).PerformClick());
-                        AppDriver.WaitUntil(() => lApp.Ui(() => !lDialogForm.Visible));
+                        ChooseFile(lApp, "mSaveProjectDialog", null);
                         Assert.Equal(2, NodeTexts(lApp).Length);
                         Assert.True(lApp.Form.mDidChanges);
 
                         lApp.MenuAsync("Plik", "Nowy projekt");
                         lBoxes.WaitForCount(2);
-                        ChooseFile(lApp, lSaveDialog, lPath);
+                        ChooseFile(lApp, "mSaveProjectDialog", lPath);
                         lApp.WaitForStatus("Utworzono nowy projekt");
                         Assert.True(File.Exists(lPath));
                     }
@@ -320,15 +316,18 @@ namespace ModbusConfigurator.Tests
             ChooseFile(pApp, (FileDialog)typeof(ProjectManager).GetField(pDialogField, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), pPath);
         }
 
-        /// <summary>Types the path into the open file dialog and clicks its open/save button.</summary>
+        /// <summary>Types the path into the open file dialog and clicks its open/save button; a null path clicks Cancel.</summary>
         internal static void ChooseFile(AppDriver pApp, FileDialog lDialog, string pPath)
         {
             Form lDialogForm = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog);
             AppDriver.WaitUntil(() => pApp.Ui(() => lDialogForm.Visible));
             pApp.Ui(() =>
             {
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog)).Text = pPath;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog)).PerformClick();
+                if (pPath != null)
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog)).Text = pPath;
+                }
+                ((Button)typeof(FileDialog).GetField(pPath != null ? "openSaveButton" : "cancelButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lDialog)).PerformClick();
             });
             AppDriver.WaitUntil(() => pApp.Ui(() => !lDialogForm.Visible));
         }
@@ -382,7 +381,6 @@ namespace ModbusConfigurator.Tests
                 File.Delete(lPath);
             }
         }
-    
 
         [Fact]
         public void OutputEvents_KeepTheirModuleAndInputWhenNodesAreAddedAndAddressesChange()
