@@ -161,7 +161,8 @@ class Device:
             if self.args.image:
                 with open(self.args.image, 'wb') as image_file:
                     image_file.write(self.image)
-            self.boot_reply(PROTO_PROGRAMMING_END)
+            if not self.args.no_end_ack:
+                self.boot_reply(PROTO_PROGRAMMING_END)
 
     def run(self):
         buffer = bytearray()
@@ -198,6 +199,7 @@ def main():
     parser.add_argument('--hardware', default='HW1')
     parser.add_argument('--eeprom', type=int, default=1024)
     parser.add_argument('--image', help='file receiving the firmware image written through the bootloader')
+    parser.add_argument('--no-end-ack', action='store_true', help='leave the end of a firmware upgrade unacknowledged')
     args = parser.parse_args()
 
     master, slave = os.openpty()

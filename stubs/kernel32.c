@@ -173,7 +173,7 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
 int GetPrivateProfileSection(const char *section, char *buffer, int size, const char *path)
 {
     Lines l;
-    int i, start, pos = 0, len;
+    int i, start, pos = 0, len, truncated = 0;
     load(path, &l);
     start = find_section(&l, section);
     for (i = start + 1; start >= 0 && i < l.count && !is_section(l.lines[i], NULL); i++)
@@ -182,12 +182,16 @@ int GetPrivateProfileSection(const char *section, char *buffer, int size, const 
             continue;
         len = (int)strlen(skip_spaces(l.lines[i]));
         if (pos + len + 2 > size)
+        {
+            truncated = 1;
             break;
+        }
         memcpy(buffer + pos, skip_spaces(l.lines[i]), len + 1);
         pos += len + 1;
     }
     if (size > 0)
         buffer[pos] = '\0';
     free_lines(&l);
-    return pos;
+    /* as kernel32: a buffer too small for the whole section gives size - 2 */
+    return truncated ? size - 2 : pos;
 }

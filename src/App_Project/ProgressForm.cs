@@ -79,9 +79,12 @@ namespace ModbusConfigurator
 
         public void HideForm()
         {
-            this.BeginInvoke(new Action(() => {
-                                                this.Hide();
-            }));
+            if (this.IsHandleCreated)
+            {
+                this.BeginInvoke(new Action(() => {
+                                                    this.Hide();
+                }));
+            }
         }
         #endregion
 

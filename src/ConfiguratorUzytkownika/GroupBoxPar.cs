@@ -27,7 +27,7 @@ namespace ModbusConfigurator.Controls
             Size text_size = TextRenderer.MeasureText(Text, Font);
 
             // Find the bounds for the rectangle.
-            Rectangle rect = e.ClipRectangle;
+            Rectangle rect = ClientRectangle;
             rect.Y += (int)(text_size.Height / 2);
             rect.Height -= (int)(text_size.Height / 2);
 
@@ -35,14 +35,20 @@ namespace ModbusConfigurator.Controls
             ControlPaint.DrawBorder(e.Graphics, rect, _borderColor, _borderStyle);
 
             // Erase a space for the title.
-            rect = e.ClipRectangle;
+            rect = ClientRectangle;
             rect.X += 6;
             rect.Width = text_size.Width + 4;
             rect.Height = text_size.Height;
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), rect);
+            using (SolidBrush lBackBrush = new SolidBrush(BackColor))
+            {
+                e.Graphics.FillRectangle(lBackBrush, rect);
+            }
 
             // Draw the title.
-            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), rect);
+            using (SolidBrush lForeBrush = new SolidBrush(ForeColor))
+            {
+                e.Graphics.DrawString(Text, Font, lForeBrush, rect);
+            }
         }
 
         /*! \brief Publiczny getter koloru ramki grupowania.

@@ -51,7 +51,7 @@ namespace ModbusConfigurator
             if (mSysPanel != null)
             {
                 int countComponents = mSysPanel.Controls.Count;
-                for (int i = 0; i < countComponents; i++)
+                for (int i = countComponents - 1; i >= 0; i--)
                 {
                     mSysPanel.Controls[i].Dispose();
                 }

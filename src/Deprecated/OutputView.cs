@@ -50,9 +50,9 @@ namespace ModbusConfigurator.Deprecated
             {
                 if (mOutputPanel.Controls.Count > 0)
                 {
-                    for (int j = 0; j < mOutputPanel.Controls.Count; j++)
+                    for (int j = mOutputPanel.Controls.Count - 1; j >= 0; j--)
                     {
-                        mOutputPanel.Controls.RemoveAt(j);
+                        mOutputPanel.Controls[j].Dispose();
                     }
                 }
                 mOutputPanel.Dispose();

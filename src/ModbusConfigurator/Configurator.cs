@@ -78,10 +78,10 @@ namespace ModbusConfigurator
             mBaudrateToSet = ComSettings.mBaudrate;
             mMainForm = pMainForm;
 
-            mRecvMsgQueue = new Queue();
+            mRecvMsgQueue = Queue.Synchronized(new Queue());
             Log.AddToDebugLog("mRecvMsgQueue created");
             
-            mSendMsgQueue = new Queue();
+            mSendMsgQueue = Queue.Synchronized(new Queue());
             Log.AddToDebugLog("mSendMsgQueue created");
 
             mMessageReceiver = new Thread(CheckForMessages);
@@ -434,6 +434,12 @@ namespace ModbusConfigurator
                     break;
             }
 
+            //nothing sent and no reply awaited: let the next queued command go
+            if (!mRequestPending)
+            {
+                mAllowNext = true;
+            }
+
             if(sendMsgResult<0 && mConfigProcessMgr!=null)
             {
                 mConfigProcessMgr.EndWithError();
@@ -550,6 +556,7 @@ namespace ModbusConfigurator
                     mRequestPending = false;
                     mAnswerReceived = false;
                     mAllowNext = true;
+                    TimeoutTimer.Stop();
                     if (mConfigProcessMgr != null)
                     {
                         mConfigProcessMgr.EndWithError();
@@ -704,7 +711,7 @@ namespace ModbusConfigurator
                                         else
                                         {
                                             Log.AddToDebugLog("Received last part but at least one part of config is missing");
-                                            mMainForm.ShowReceiveFailure();
+                                            mConfigProcessMgr.EndWithError();
                                             return;
                                         }
                                     }

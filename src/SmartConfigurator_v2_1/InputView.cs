@@ -131,7 +131,7 @@ namespace ModbusConfigurator
             {
                 if (mInputPanel.Controls.Count > 0)
                 {
-                    for (int i = mInputPanel.Controls.Count, j = 0; j < i; j++)
+                    for (int j = mInputPanel.Controls.Count - 1; j >= 0; j--)
                     {
                         mInputPanel.Controls[j].Dispose();
                     }

@@ -58,6 +58,13 @@ namespace ModbusConfigurator.Tests
                 Assert.Equal(new uint[] { 15, 300 }, new[] { lOutput.mActivationDelay, lOutput.mActivationTime });
                 Assert.True(lOutput.mReactToDWANumber[2] && lOutput.mEventActive[0]);
                 Assert.Equal(new byte[] { 2, 1, 1 << 2 }, new[] { lOutput.mEventReactionDevAddr[0], lOutput.mEventReactionInputNo[0], lOutput.mDWATriggerType[2] });
+                Structures.OutputConfig lConfig = lApp.Ui(() =>
+                {
+                    Structures.OutputConfig lRead;
+                    lApp.Form.mDeviceView[1].mDevice.mOutputsView[2].GetConfigStruct(out lRead);
+                    return lRead;
+                });
+                Assert.Equal(1, lConfig.mReactToDWA.mDWA3);
                 lApp.Select("Wyjście #3", "Moduł [6RO]");
                 Assert.Equal("Wejście #2", lApp.Ui(() => ((InputView)ProjectTests.View<ComboBox>(lApp, "FirstEventInputComboBox").SelectedItem).FullInputDesc));
             }

@@ -95,6 +95,28 @@ namespace ModbusConfigurator.Tests
         }
 
         [Fact]
+        public void Upgrade_WithoutTheEndAcknowledgementStaysAFailure()
+        {
+            string lPath = Path.Combine(Path.GetTempPath(), "firmware_" + Guid.NewGuid().ToString("N") + ".bin");
+            try
+            {
+                WriteFirmwareFile(lPath, "HW1");
+                using (StandIn lDevice = new StandIn("HW1", "2.1", "--no-end-ack"))
+                using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
+                {
+                    StartUpgrade(lApp, lPath);
+                    lApp.WaitForStatus("Aktualizacja firmware'u zakończona niepowodzeniem", 30000);
+                    System.Threading.Thread.Sleep(1000);
+                    Assert.Contains("zakończona niepowodzeniem", lApp.StatusText);
+                }
+            }
+            finally
+            {
+                File.Delete(lPath);
+            }
+        }
+
+        [Fact]
         public void Upgrade_FromAnUnreadableFileSaysSo()
         {
             using (StandIn lDevice = new StandIn())

@@ -258,6 +258,12 @@ namespace ModbusConfigurator.Tests
                 Device lMaster = lApp.Form.mDeviceView[0].mDevice;
                 Assert.Equal("Czujka", lMaster.mInputs[4].mInputDesc);
                 Assert.Null(lMaster.mInputs[1]);
+
+                //an address label in an input's description leaves the tree sortable
+                Edit<TextBox>(lApp, "InputDescTextBox", t => t.Text = "Czujka Adres: 5");
+                lApp.Context("Dodaj wejście", "Master");
+                Assert.Equal(new[] { "Master [8I8O] Adres: 0", "  Wejście #1", "  Wejście #2", "  Czujka Adres: 5 #5" }, NodeTexts(lApp));
+                Assert.Equal("Wejście #2", lApp.Ui(() => lApp.Tree.SelectedNode.Text));
             }
         }
 

@@ -69,6 +69,48 @@ namespace ModbusConfigurator.Tests
             }
         }
 
+        //one module's part of the configuration, as the device sends it
+        private static byte[] ConfigPart(byte pNumber, byte pCount)
+        {
+            Frames.DeviceStructSerialFrame lPart = new Frames.DeviceStructSerialFrame();
+            lPart.mCmd = Frames.READ_MODULE_CONFIGURATION_ANS;
+            lPart.mCurrentDeviceNo = pNumber;
+            lPart.mNumberOfDevices = pCount;
+            lPart.mDeviceConfig = new Structures.DeviceConfig(0);
+            lPart.mDeviceConfig.mAddr = (byte)(pNumber - 1);
+            return RawDevice.Frame(RawDevice.Content(Serializer.GetBytes(lPart)));
+        }
+
+        [Fact]
+        public void ConfigurationRead_AcknowledgesTheLastPartAndEndsOnMoreModulesThanSupported()
+        {
+            using (RawDevice lDevice = new RawDevice())
+            using (AppDriver lApp = AppDriver.OnPort(lDevice.Link))
+            {
+                lApp.Menu("Urządzenie", "Odczytaj konfigurację z urządzenia");
+                Assert.Equal(Frames.READ_MODULE_CONFIGURATION, lDevice.ReadRequest()[0]);
+                for (byte i = 1; i <= ModbusConfigurator.MAX_DEVICES + 1; i++)
+                {
+                    lDevice.Send(ConfigPart(i, 20));
+                    if (i <= ModbusConfigurator.MAX_DEVICES)
+                    {
+                        Assert.Equal(Frames.READ_MODULE_CONFIGURATION_ANS_OK, lDevice.ReadRequest()[0]);
+                    }
+                }
+                lApp.WaitForStatus("Odczyt konfiguracji zakończony niepowodzeniem");
+                //later commands still go out
+                lApp.Menu("Urządzenie", "Informacje o urządzeniu");
+                Assert.Equal(Frames.PING, lDevice.ReadRequest()[0]);
+                lApp.WaitForStatus("Brak odpowiedzi urządzenia");
+
+                lApp.Menu("Urządzenie", "Odczytaj konfigurację z urządzenia");
+                Assert.Equal(Frames.READ_MODULE_CONFIGURATION, lDevice.ReadRequest()[0]);
+                lDevice.Send(ConfigPart(1, 1));
+                Assert.Equal(Frames.READ_MODULE_CONFIGURATION_ANS_OK, lDevice.ReadRequest()[0]);
+                lApp.WaitForStatus("Odczyt konfiguracji zakończony powodzeniem");
+            }
+        }
+
         [Fact]
         public void ConfigurationWrite_FailsAfterTheLastRetryAndOnTheAbortSequence()
         {

@@ -15,7 +15,7 @@ namespace ModbusConfigurator.Tests
         public readonly string ImagePath = Path.Combine(Path.GetTempPath(), "dam_image_" + Guid.NewGuid().ToString("N") + ".bin");
         private readonly Process mProcess;
 
-        public StandIn(string pHardware = "HW1", string pFirmware = "2.1")
+        public StandIn(string pHardware = "HW1", string pFirmware = "2.1", string pOptions = "")
         {
             Link = "/dev/ttyUSB" + (90 + Interlocked.Increment(ref sCounter));
             string lRoot = AppDriver.BinDir;
@@ -24,8 +24,8 @@ namespace ModbusConfigurator.Tests
                 lRoot = Path.GetDirectoryName(lRoot);
             }
             ProcessStartInfo lStart = new ProcessStartInfo("python3",
-                string.Format("{0} --link {1} --hardware {2} --firmware {3} --image {4}",
-                              Path.Combine(lRoot, "stubs", "dam_device.py"), Link, pHardware, pFirmware, ImagePath));
+                string.Format("{0} --link {1} --hardware {2} --firmware {3} --image {4} {5}",
+                              Path.Combine(lRoot, "stubs", "dam_device.py"), Link, pHardware, pFirmware, ImagePath, pOptions));
             lStart.UseShellExecute = false;
             lStart.RedirectStandardOutput = true;
             mProcess = Process.Start(lStart);

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,6 +22,16 @@ namespace ModbusConfigurator.Tests
                 Assert.Equal("Master", lApp.Ui(() => AppDriver.Find<TextBox>(lView, "DeviceDescTextBox").Text));
                 Assert.Equal(DataGridViewTexts.COLUMN_STRINGS, lApp.Ui(() => AppDriver.Find<DataGridView>(lView).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray()));
                 lApp.WaitForStatus("Gotowy");
+
+                //each image the status animation replaces is released
+                PictureBox lStatusImage = lApp.Ui(() => AppDriver.Find<PictureBox>(lApp.Form, "StatusImage"));
+                Image lShown = lApp.Ui(() =>
+                {
+                    lApp.Form.SetStatusBar("Gotowy", StatusDisplayImg.INFO, false);
+                    return lStatusImage.Image;
+                });
+                AppDriver.WaitUntil(() => lApp.Ui(() => lStatusImage.Image != lShown));
+                Assert.Throws<System.ArgumentException>(() => lShown.Width);
             }
         }
 

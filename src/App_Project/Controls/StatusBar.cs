@@ -87,7 +87,7 @@ namespace ModbusConfigurator
 
                     }
                 }
-                StatusImage.Image = b;
+                ReplaceStatusImage(b);
                 mOpacity -= TEXT_FADING_SPEED;
 
                 // start subtle dissolve effect
@@ -129,7 +129,7 @@ namespace ModbusConfigurator
                     StatusText.ForeColor = Color.Black;
                 }
 
-                StatusImage.Image = b;
+                ReplaceStatusImage(b);
                 if (mOpacity == 255)
                 {
                     mFadingTimer.Stop();
@@ -177,6 +177,7 @@ namespace ModbusConfigurator
                 {
                     mMovingTimer.Stop();
                     mClearingTimer.Start();
+                    return;
                 }
             }
 
@@ -212,14 +213,28 @@ namespace ModbusConfigurator
             g.TranslateTransform(b.Size.Width / 2 - 2, b.Size.Height / 2 - 2);
             g.RotateTransform(mAngle);
             g.TranslateTransform(-(b.Size.Width / 2 - 2), -(b.Size.Height / 2 - 2));
-            g.DrawImage(GetBitmap(mCurrentImg), new PointF(0, 0));
-            StatusImage.Image = b;
+            using (Bitmap lSource = GetBitmap(mCurrentImg))
+            {
+                g.DrawImage(lSource, new PointF(0, 0));
+            }
+            ReplaceStatusImage(b);
             g.Dispose();
         }
 
         public Panel GetPanel()
         {
             return StatusBarPanel;
+        }
+
+        //wyświetla nowy obraz statusu i zwalnia poprzedni
+        private void ReplaceStatusImage(Image pImage)
+        {
+            Image lPrevious = StatusImage.Image;
+            StatusImage.Image = pImage;
+            if (lPrevious != null)
+            {
+                lPrevious.Dispose();
+            }
         }
 
         private void Animate()
@@ -341,6 +356,16 @@ namespace ModbusConfigurator
             {
                 mMovingTimer.Tick -= new EventHandler(mMovingTimer_Tick);
                 mMovingTimer.Stop();
+            }
+            if (mClearingTimer != null)
+            {
+                mClearingTimer.Tick -= new EventHandler(mClearingTimer_Tick);
+                mClearingTimer.Stop();
+            }
+            if (mRotatingTimer != null)
+            {
+                mRotatingTimer.Tick -= new EventHandler(mRotatingTimer_Tick);
+                mRotatingTimer.Stop();
             }
             Close();
         }

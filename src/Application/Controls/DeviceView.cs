@@ -53,6 +53,7 @@ namespace ModbusConfigurator
         public DeviceView(string pDevName, string pDevDesc, byte pDevAddr, Panel pMainFormPanel, bool pIsMaster, TreeNode pNode, TreeNodeCollection pNodes, ModbusConfigurator pMainForm)
         {
             InitializeComponent();
+            UnregisterEvents();
 
             mMainForm = pMainForm;
             mNode = pNode;
@@ -70,6 +71,8 @@ namespace ModbusConfigurator
             mInputsViewList = new BindingList<InputView>();
 
             RefreshTreeViewDesc();
+            SetLoadedFormValues();
+            RegisterEvents();
 
             mNotifyOnChanges = true;
         }
@@ -254,7 +257,7 @@ namespace ModbusConfigurator
             {
                 int lControlsCount = mDevPanel.Controls.Count;
 
-                for (int i = 0; i < lControlsCount; ++i)
+                for (int i = lControlsCount - 1; i >= 0; --i)
                 {
                     mDevPanel.Controls[i].Dispose();
                 }

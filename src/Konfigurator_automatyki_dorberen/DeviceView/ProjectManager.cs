@@ -47,8 +47,9 @@ namespace ModbusConfigurator
         public static void SetMainObject(ModbusConfigurator pMainForm, Panel pMainFormPanel, TreeView pDevTreeView,
                                         SaveFileDialog pSaveDialog, OpenFileDialog pLoadDialog)
         {
-            //Instancja formatera binarnego
+            //Instancja formatera binarnego, odczytującego z pliku tylko typy projektu
             mIFormatter = new BinaryFormatter();
+            mIFormatter.Binder = new ProjectBinder();
 
             //Przypisanie obiektu ModbusConfigurator
             mProgramStartupPath = Application.StartupPath;
@@ -94,7 +95,7 @@ namespace ModbusConfigurator
             if (mSaveProjectDialog != null)
             {
                 mSaveProjectDialog.FileName = mDefFileName;
-                mSaveProjectDialog.InitialDirectory = FileManager.mCurrentConfigFilePath;
+                mSaveProjectDialog.InitialDirectory = String.IsNullOrEmpty(FileManager.mCurrentConfigFilePath) ? FileManager.mCurrentConfigFilePath : System.IO.Path.GetDirectoryName(FileManager.mCurrentConfigFilePath);
                 mSaveProjectDialog.ShowDialog();
             }
 
@@ -144,7 +145,7 @@ namespace ModbusConfigurator
             if (mLoadProjectDialog != null)
             {
                 mLoadProjectDialog.FileName = mDefFileName;
-                mLoadProjectDialog.InitialDirectory = FileManager.mCurrentConfigFilePath;
+                mLoadProjectDialog.InitialDirectory = String.IsNullOrEmpty(FileManager.mCurrentConfigFilePath) ? FileManager.mCurrentConfigFilePath : System.IO.Path.GetDirectoryName(FileManager.mCurrentConfigFilePath);
                 mLoadProjectDialog.ShowDialog();
             }
         }
@@ -152,7 +153,6 @@ namespace ModbusConfigurator
         private static void mLoadProjectDialog_FileOk(object sender, EventArgs e)
         {
             FileManager.mCurrentConfigFilePath = mLoadProjectDialog.FileName;
-            DeleteOldProject();
             string lFileName = mLoadProjectDialog.FileName;
             if (LoadProject(lFileName) == 0)
             {
@@ -175,16 +175,18 @@ namespace ModbusConfigurator
             {
 
 
-                System.IO.Stream lStream = new System.IO.FileStream(pFileName, System.IO.FileMode.Create,
-                                                                System.IO.FileAccess.Write, System.IO.FileShare.None);
-                if (mIFormatter != null)
+                using (System.IO.Stream lStream = new System.IO.FileStream(pFileName, System.IO.FileMode.Create,
+                                                                System.IO.FileAccess.Write, System.IO.FileShare.None))
                 {
-                    mIFormatter.Serialize(lStream, lProject);
-                    lStream.Close();
-                }
-                else
-                {
-                    return -2;
+                    if (mIFormatter != null)
+                    {
+                        mIFormatter.Serialize(lStream, lProject);
+                        lStream.Close();
+                    }
+                    else
+                    {
+                        return -2;
+                    }
                 }
 
             }
@@ -204,11 +206,13 @@ namespace ModbusConfigurator
             {
                 try
                 {
-                    System.IO.Stream lStream = new System.IO.FileStream(lFilePath, System.IO.FileMode.Open,
-                                                                    System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                    Project lReadFromFile = (Project)mIFormatter.Deserialize(lStream);
-                    mLoadedProject = lReadFromFile;
-                    lStream.Close();
+                    using (System.IO.Stream lStream = new System.IO.FileStream(lFilePath, System.IO.FileMode.Open,
+                                                                    System.IO.FileAccess.Read, System.IO.FileShare.Read))
+                    {
+                        Project lReadFromFile = (Project)mIFormatter.Deserialize(lStream);
+                        mLoadedProject = lReadFromFile;
+                        lStream.Close();
+                    }
                 }
                 catch
                 {
@@ -219,6 +223,8 @@ namespace ModbusConfigurator
             {
                 return -2;
             }
+            //Dotychczasowy projekt usuwany dopiero po poprawnym odczycie pliku
+            DeleteOldProject();
             LoadDevices(mMainForm.mDeviceView, mLoadedProject);
             mMainForm.SetContextMenuStrip();
             mMainForm.mDidChanges = false;
@@ -619,6 +625,23 @@ namespace ModbusConfigurator
             return null;
         }
 
+    }
+    /// <summary>
+    /// Ogranicza odczyt pliku projektu do typów, z których składa się projekt
+    /// </summary>
+    sealed class ProjectBinder : SerializationBinder
+    {
+        private static readonly Type[] mProjectTypes = { typeof(Project), typeof(Device), typeof(Input), typeof(Output) };
+
+        public override Type BindToType(string pAssemblyName, string pTypeName)
+        {
+            Type lType = Array.Find(mProjectTypes, t => t.FullName == pTypeName);
+            if (lType == null)
+            {
+                throw new SerializationException("Typ spoza projektu w pliku: " + pTypeName);
+            }
+            return lType;
+        }
     }
     /// <summary>
     /// Klasa Project, która jest serializowana 

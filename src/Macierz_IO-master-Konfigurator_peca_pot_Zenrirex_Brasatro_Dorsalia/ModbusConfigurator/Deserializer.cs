@@ -33,6 +33,9 @@ namespace ModbusConfigurator
             catch (ArgumentOutOfRangeException)
             {
                 Log.AddToDebugLog("Deserializer: Argument out of range exception during Marshal.Copy");
+                //krótszy bufor: odebrane bajty, reszta struktury wyzerowana
+                Marshal.Copy(new byte[lSize], 0, ptr, lSize);
+                Marshal.Copy(pBuffer, 0, ptr, pBuffer.Length);
             }
 
             lStruct = (T)Marshal.PtrToStructure(ptr, lStruct.GetType());

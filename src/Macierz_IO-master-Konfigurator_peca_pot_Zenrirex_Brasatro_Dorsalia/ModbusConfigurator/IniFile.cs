@@ -42,8 +42,14 @@ namespace ModbusConfigurator
             byte[] lBuffer = new byte[2048];
             //возвращаемое значение - сколько загрузили нам байтов
             int lBytesReturned = GetPrivateProfileSection(pSection, lBuffer, lBuffer.Length, mIoDescriptionsPath);
+            //bufor za mały (zwrócony rozmiar - 2): odczyt do większego
+            while (lBytesReturned == lBuffer.Length - 2)
+            {
+                lBuffer = new byte[lBuffer.Length * 2];
+                lBytesReturned = GetPrivateProfileSection(pSection, lBuffer, lBuffer.Length, mIoDescriptionsPath);
+            }
             //превращаем полученный буфер в хорошую подходящую нам строку
-            string lRawString = Encoding.UTF8.GetString(lBuffer);
+            string lRawString = Encoding.UTF8.GetString(lBuffer, 0, lBytesReturned);
             
             string[] lRawTable = lRawString.Trim('\0').Split('\0');
             List<String> retList = new List<string>();

@@ -62,77 +62,77 @@ namespace ModbusConfigurator
             }
             public UInt16 mDWA2
             {
-                get { return (UInt16)(mReactToDwa & 2); }
+                get { return (UInt16)((mReactToDwa & 2) >> 1); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFFD | value<<1 & 2); }
             }
             public UInt16 mDWA3
             {
-                get { return (UInt16)(mReactToDwa & 4); }
+                get { return (UInt16)((mReactToDwa & 4) >> 2); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFFB | value<<2 & 4); }
             }
             public UInt16 mDWA4
             {
-                get { return (UInt16)(mReactToDwa & 8); }
+                get { return (UInt16)((mReactToDwa & 8) >> 3); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFF7 | value<<3 & 8); }
             }
             public UInt16 mDWA5
             {
-                get { return (UInt16)(mReactToDwa & 0x10); }
+                get { return (UInt16)((mReactToDwa & 0x10) >> 4); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFEF | value<<4 & 0x10); }
             }
             public UInt16 mDWA6
             {
-                get { return (UInt16)(mReactToDwa & 0x20); }
+                get { return (UInt16)((mReactToDwa & 0x20) >> 5); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFDF | value<<5 & 0x20); }
             }
             public UInt16 mDWA7
             {
-                get { return (UInt16)(mReactToDwa & 0x40); }
+                get { return (UInt16)((mReactToDwa & 0x40) >> 6); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFFBF | value<<6 & 0x40); }
             }
             public UInt16 mDWA8
             {
-                get { return (UInt16)(mReactToDwa & 0x80); }
+                get { return (UInt16)((mReactToDwa & 0x80) >> 7); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFF7F | value<<7 & 0x80); }
             }
             public UInt16 mDWA9
             {
-                get { return (UInt16)(mReactToDwa & 0x100); }
+                get { return (UInt16)((mReactToDwa & 0x100) >> 8); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFEFF | value<<8 & 0x100); }
             }
             public UInt16 mDWA10
             {
-                get { return (UInt16)(mReactToDwa & 0x200); }
+                get { return (UInt16)((mReactToDwa & 0x200) >> 9); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFDFF | value<<9 & 0x200); }
             }
             public UInt16 mDWA11
             {
-                get { return (UInt16)(mReactToDwa & 0x400); }
+                get { return (UInt16)((mReactToDwa & 0x400) >> 10); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xFBFF | value<<10 & 0x400); }
             }
             public UInt16 mDWA12
             {
-                get { return (UInt16)(mReactToDwa & 0x800); }
+                get { return (UInt16)((mReactToDwa & 0x800) >> 11); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xF7FF | value<<11 & 0x800); }
             }
             public UInt16 mDWA13
             {
-                get { return (UInt16)(mReactToDwa & 0x1000); }
+                get { return (UInt16)((mReactToDwa & 0x1000) >> 12); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xEFFF | value<<12 & 0x1000); }
             }
             public UInt16 mDWA14
             {
-                get { return (UInt16)(mReactToDwa & 0x2000); }
+                get { return (UInt16)((mReactToDwa & 0x2000) >> 13); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xDFFF | value<<13 & 0x2000); }
             }
             public UInt16 mDWA15
             {
-                get { return (UInt16)(mReactToDwa & 0x4000); }
+                get { return (UInt16)((mReactToDwa & 0x4000) >> 14); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0xBFFF | value<<14 & 0x4000); }
             }
             public UInt16 mBuzzer
             {
-                get { return (UInt16)(mReactToDwa & 0x8000); }
+                get { return (UInt16)((mReactToDwa & 0x8000) >> 15); }
                 set { mReactToDwa = (UInt16)(mReactToDwa & 0x7FFF | value<<15 & 0x8000); }
             }
 

@@ -2265,7 +2265,10 @@ namespace ModbusConfigurator
         {
             if (this.OutputActivationTimeTypeCB.SelectedIndex == 0)
             {
-                this.mPreviousActivationTime = this.mOutput.mActivationTime;
+                if (this.mOutput.mActivationTime != 0)
+                {
+                    this.mPreviousActivationTime = this.mOutput.mActivationTime;
+                }
                 this.mOutput.mActivationTime = 0;
                 this.OutputActivationTimeNumeric.Value = 0;
                 this.OutputActivationTimeNumeric.Visible = false;
@@ -2273,8 +2276,8 @@ namespace ModbusConfigurator
             }
             else
             {
-                this.OutputActivationTimeNumeric.Value = 20;
-                this.mOutput.mActivationTime = 20;
+                this.OutputActivationTimeNumeric.Value = this.mPreviousActivationTime;
+                this.mOutput.mActivationTime = this.mPreviousActivationTime;
                 this.OutputActivationTimeNumeric.Visible = true;
                 this.ActivationTimeInSecLabel.Visible = true;
             }
@@ -2645,7 +2648,7 @@ namespace ModbusConfigurator
                 if (this.mOutputPanel.Controls.Count > 0)
                 {
                     int lControlsNo = this.mOutputPanel.Controls.Count;
-                    for (int i = 0; i < lControlsNo; i++)
+                    for (int i = lControlsNo - 1; i >= 0; i--)
                     {
                         this.mOutputPanel.Controls[i].Dispose();
                     }

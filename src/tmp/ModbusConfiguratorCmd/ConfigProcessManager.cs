@@ -78,7 +78,6 @@ namespace ModbusConfigurator
         public void ReplyFinish()
         {
             mRetryCounter = 0;
-            mConfigState = (byte)ConfigTransmissionState.COMPLETED;
             if (mAction == ConfigAction.READ)
             {
                 if (mConfigState == (byte)ConfigTransmissionState.IN_PROGRESS)
@@ -86,12 +85,13 @@ namespace ModbusConfigurator
                     mConfigurator.ReadOK();
                 }
             }
+            mConfigState = (byte)ConfigTransmissionState.COMPLETED;
         }
 
 
         public bool WillDoRetry()
         {
-            if(mRetryCounter <= NUMBER_OF_RETRYS+1)
+            if(mRetryCounter < NUMBER_OF_RETRYS)
             {
                 return true;
             }

@@ -27,7 +27,7 @@ namespace ModbusConfigurator
             InitializeComponent();
 
             mMainForm = pMainForm;
-            mDebugInfoQueue = new Queue(80);
+            mDebugInfoQueue = Queue.Synchronized(new Queue(80));
             mDoLogging = true;
 
             mDebugUpdater = new Thread(UpdateDebugInfo);

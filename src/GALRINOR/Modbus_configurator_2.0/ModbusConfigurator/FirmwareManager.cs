@@ -58,10 +58,11 @@ namespace ModbusConfigurator
                 int lResult2=0;
                 //wczytanie danych z pliku
                 Byte[] lBuffer = FileManager.ReadFile(mFilePath, out lResult2);
-                if (lResult2 < 0)
+                //plik krótszy niż nagłówek (32 B) to także błąd pliku
+                if ((lResult2 < 0) || (lBuffer.Length < 32))
                 {
                     MessageBox.Show("Błąd podczas odczytu pliku", "Błąd odczytu", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    lResult = lResult2;
+                    lResult = -1;
                 }
                 else
                 {
@@ -228,6 +229,9 @@ namespace ModbusConfigurator
             if (mAbort)
                 return;
             SendUpgradeEnd();
+            //brak potwierdzenia końca wymiany: niepowodzenie zostało już zgłoszone
+            if (mWaitingForAck)
+                return;
             mUpgradeResult = 0;
             Finish();
         }
@@ -476,6 +480,8 @@ namespace ModbusConfigurator
                             {
                                 mRxBuff[j] = 0; // czyzcimy cala ramke z danych
                             }
+                            //bajty policzone w lBytesToRead zostały wyrzucone razem z buforem portu
+                            break;
 
                         }
                     }

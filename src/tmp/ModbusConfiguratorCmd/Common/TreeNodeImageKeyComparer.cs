@@ -31,15 +31,15 @@ namespace ModbusConfigurator.Common
 
             if (result == 0)
             {
-                if(firstNode.Text.Contains("Adres: 0"))
+                if(firstNode.Text.Contains("Adres: 0") && !secondNode.Text.Contains("Adres: 0"))
                 {
                     return -1;
                 }
-                else if(secondNode.Text.Contains("Adres: 0"))
+                else if(secondNode.Text.Contains("Adres: 0") && !firstNode.Text.Contains("Adres: 0"))
                 {
                     return 1;
                 }
-                else if (firstNode.Text.Contains("Adres: ") || secondNode.Text.Contains("Adres: "))
+                else if (firstNode.Text.Contains("Adres: ") && secondNode.Text.Contains("Adres: "))
                 {
                     int firstCurNodeIndex, secondCurNodeIndex;
                     string stringAfterIndex1, stringAfterIndex2;
@@ -78,7 +78,7 @@ namespace ModbusConfigurator.Common
                         Log.AddToDebugLog("TreeNodeComparer: cannot convert to int");
                     }
                 }
-                else if(firstNode.Text.Contains(" #") || secondNode.Text.Contains(" #"))
+                else if(firstNode.Text.Contains(" #") && secondNode.Text.Contains(" #"))
                 {
                     int firstCurNodeIndex, secondCurNodeIndex;
                     string stringAfterIndex1, stringAfterIndex2;

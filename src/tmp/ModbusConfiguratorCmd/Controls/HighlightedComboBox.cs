@@ -38,15 +38,24 @@ namespace ModbusConfigurator.Controls
 #pragma warning disable 618
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(HighlightColor), e.Bounds);
+                using (SolidBrush lBrush = new SolidBrush(HighlightColor))
+                {
+                    e.Graphics.FillRectangle(lBrush, e.Bounds);
+                }
             }
 
             else
             {
-                e.Graphics.FillRectangle(new SolidBrush(cmb.BackColor), e.Bounds);
+                using (SolidBrush lBrush = new SolidBrush(cmb.BackColor))
+                {
+                    e.Graphics.FillRectangle(lBrush, e.Bounds);
+                }
             }
 
-            e.Graphics.DrawString(cmb.Items[e.Index].ToString(), e.Font, new SolidBrush(cmb.ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+            using (SolidBrush lBrush = new SolidBrush(cmb.ForeColor))
+            {
+                e.Graphics.DrawString(cmb.Items[e.Index].ToString(), e.Font, lBrush, new PointF(e.Bounds.X, e.Bounds.Y));
+            }
             e.DrawFocusRectangle();
         }
     }
