@@ -407,6 +407,8 @@ namespace ModbusConfigurator
                 return;
             }
             System.Threading.Thread.Sleep(2000);
+            //wymiana zakończona: zamknięcie okna postępu nie jest już przerwaniem
+            mAbort = true;
             if(mProgressForm != null)
                 mProgressForm.CloseForm();
             mSerial.Stop();
@@ -627,6 +629,9 @@ namespace ModbusConfigurator
         }
         private void ProgressFormClose(object sender, FormClosingEventArgs e)
         {
+            //zamknięcie po zakończeniu lub przerwaniu: wynik został już zgłoszony
+            if (mAbort)
+                return;
             mUpgradeResult = -1;
             Finish();
         }
