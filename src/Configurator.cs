@@ -605,15 +605,15 @@ namespace ModbusConfigurator
                 }
                 else
                 {
-                    ushort lRecvCRC1;
+                    ushort lRecvCRC;
 
-                    ushort lRecvCRC0 = validFrame[lLen + 2];
-                    ushort lRecvCRC4 = validFrame[lLen + 3];
+                    ushort lRecvCRCLow = validFrame[lLen + 2];
+                    ushort lRecvCRCHigh = validFrame[lLen + 3];
                     
-                    lRecvCRC4 = (ushort)((lRecvCRC4 << 8) & 0xff00);
-                    lRecvCRC1 = (ushort)(lRecvCRC4 + lRecvCRC0);
+                    lRecvCRCHigh = (ushort)((lRecvCRCHigh << 8) & 0xff00);
+                    lRecvCRC = (ushort)(lRecvCRCHigh + lRecvCRCLow);
                     
-                    if (lFrameCRC != lRecvCRC1)
+                    if (lFrameCRC != lRecvCRC)
                     {
                         mMainForm.Invoke(new Action(() => MessageBox.Show("Błąd CRC", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                         if(mConfigProcessMgr!=null)

@@ -55,11 +55,11 @@ namespace ModbusConfigurator
             if (lResult == 0)
             {
                 mFilePath = pFilePath;
-                int lResult2=0;
+                int lReadResult=0;
                 //wczytanie danych z pliku
-                Byte[] lBuffer = FileManager.ReadFile(mFilePath, out lResult2);
+                Byte[] lBuffer = FileManager.ReadFile(mFilePath, out lReadResult);
                 //plik krótszy niż nagłówek (32 B) to także błąd pliku
-                if ((lResult2 < 0) || (lBuffer.Length < 32))
+                if ((lReadResult < 0) || (lBuffer.Length < 32))
                 {
                     MessageBox.Show("Błąd podczas odczytu pliku", "Błąd odczytu", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     lResult = -1;
@@ -492,18 +492,18 @@ namespace ModbusConfigurator
         }
 
         //sprawdzenie CRC i długości odebranej klatki
-        private void CheckMsg(byte[] lMsg)
+        private void CheckMsg(byte[] pMsg)
         {
-            Byte[] lRecCrc = BitConverter.GetBytes(BitConverter.ToUInt16(lMsg, mByteToRec - 2));
+            Byte[] lRecCrc = BitConverter.GetBytes(BitConverter.ToUInt16(pMsg, mByteToRec - 2));
 
             ushort lRecCrcCount = BitConverter.ToUInt16(lRecCrc, 0);
-            if (lRecCrcCount != CRC.CountCRC16(lMsg, (uint)(mByteToRec - 2)))
+            if (lRecCrcCount != CRC.CountCRC16(pMsg, (uint)(mByteToRec - 2)))
             {
                 Log.AddToDebugLog("Firmware serial: wrong reply CRC");
                 return;
             }
 
-            ParseMsg(lMsg);
+            ParseMsg(pMsg);
         }
         //sprawdzenie czy zleciał progress
         private bool CheckIfReceivedProgress()
@@ -519,9 +519,9 @@ namespace ModbusConfigurator
             }
         }
         //sprawdzenie czy dostaliśmy spodziewane potwierdzenie progresu w trakcie kasowania
-        private void ParseMsg(byte[] lMsg)
+        private void ParseMsg(byte[] pMsg)
         {
-            byte cmd = lMsg[0];
+            byte cmd = pMsg[0];
             switch (cmd)
             {
                 //to nas na razie nie interesuje
@@ -531,7 +531,7 @@ namespace ModbusConfigurator
 
                 case (byte)SerialProt.PROTO_ACK:
                     {
-                        switch (lMsg[1])
+                        switch (pMsg[1])
                         {
                             case (byte)SerialProt.PROTO_PROGRAMMING_START:
                                 Log.AddToDebugLog("Firmware upgrade: Received ACK PROTO_PROGRAMMING_START");
@@ -554,9 +554,9 @@ namespace ModbusConfigurator
                                 {
                                     mReceivedProgress = true;
                                     if(mProgressForm != null)
-                                         mProgressForm.SetFormMaxProgressVal((ushort)lMsg[3]);
+                                         mProgressForm.SetFormMaxProgressVal((ushort)pMsg[3]);
                                     if(mProgressForm != null)
-                                         mProgressForm.SetFormProgress((ushort)(lMsg[4] + 1));
+                                         mProgressForm.SetFormProgress((ushort)(pMsg[4] + 1));
                                 }
                                 break;
 

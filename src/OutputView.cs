@@ -2172,7 +2172,7 @@ namespace ModbusConfigurator
 
                 if ((lIndexFromControlName >= 0) && (lIndexFromControlName < mOutput.mEventReactionInputNo.Length))
                 {
-                    InputView lInput = this.FindInputVievFromInputNumber(mOutput.mEventReactionInputNo[lIndexFromControlName], (System.Windows.Forms.TreeNode)pEventSourceComboBox.SelectedItem);
+                    InputView lInput = this.FindInputViewFromInputNumber(mOutput.mEventReactionInputNo[lIndexFromControlName], (System.Windows.Forms.TreeNode)pEventSourceComboBox.SelectedItem);
                     if (lInput != null)
                     {
                         try
@@ -2389,7 +2389,7 @@ namespace ModbusConfigurator
             return null;
         }
 
-        private InputView FindInputVievFromInputNumber(byte pNumber, System.Windows.Forms.TreeNode pDeviceNode)
+        private InputView FindInputViewFromInputNumber(byte pNumber, System.Windows.Forms.TreeNode pDeviceNode)
         {
             if (this.mMainForm.mDeviceView != null)
             {
@@ -2543,7 +2543,7 @@ namespace ModbusConfigurator
                             }
                             catch { }
                         }
-                        InputView lInputView = FindInputVievFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.FirstEventSourceComboBox.SelectedItem);
+                        InputView lInputView = FindInputViewFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.FirstEventSourceComboBox.SelectedItem);
                         if (lInputView != null)
                         {
                             try
@@ -2569,7 +2569,7 @@ namespace ModbusConfigurator
                             }
                             catch { }
                         }
-                        lInputView = FindInputVievFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.SecondEventSourceComboBox.SelectedItem);
+                        lInputView = FindInputViewFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.SecondEventSourceComboBox.SelectedItem);
                         if (lInputView != null)
                         {
                             try
@@ -2593,7 +2593,7 @@ namespace ModbusConfigurator
                             }
                             catch { }
                         }
-                        lInputView = FindInputVievFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.ThirdEventSourceComboBox.SelectedItem);
+                        lInputView = FindInputViewFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.ThirdEventSourceComboBox.SelectedItem);
                         if (lInputView != null)
                         {
                             try
@@ -2617,7 +2617,7 @@ namespace ModbusConfigurator
                             }
                             catch { }
                         }
-                        lInputView = FindInputVievFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.FourthEventSourceComboBox.SelectedItem);
+                        lInputView = FindInputViewFromInputNumber(this.mOutput.mEventReactionInputNo[i], (System.Windows.Forms.TreeNode)this.FourthEventSourceComboBox.SelectedItem);
                         if (lInputView != null)
                         {
                             try
@@ -3068,34 +3068,34 @@ namespace ModbusConfigurator
             {
                 RaiseValueChanged("Events changed");
             }
-            System.Windows.Forms.CheckBox lABut  = sender as System.Windows.Forms.CheckBox;
+            System.Windows.Forms.CheckBox lEventCheckBox  = sender as System.Windows.Forms.CheckBox;
 
-            if(lABut != null)
+            if(lEventCheckBox != null)
             {
                 // Event checkbox clicked  
-                if (lABut.Name.Contains("First"))
+                if (lEventCheckBox.Name.Contains("First"))
                 {
-                    this.mOutput.mEventActive[0] = lABut.Checked;
-                    DisableOrEnableEventControls(0, lABut.Checked);
+                    this.mOutput.mEventActive[0] = lEventCheckBox.Checked;
+                    DisableOrEnableEventControls(0, lEventCheckBox.Checked);
                 }
-                else if (lABut.Name.Contains("Second"))
+                else if (lEventCheckBox.Name.Contains("Second"))
                 {
-                    this.mOutput.mEventActive[1] = lABut.Checked;
-                    DisableOrEnableEventControls(1, lABut.Checked);
+                    this.mOutput.mEventActive[1] = lEventCheckBox.Checked;
+                    DisableOrEnableEventControls(1, lEventCheckBox.Checked);
                 }
-                else if (lABut.Name.Contains("Third"))
+                else if (lEventCheckBox.Name.Contains("Third"))
                 {
-                    this.mOutput.mEventActive[2] = lABut.Checked;
-                    DisableOrEnableEventControls(2, lABut.Checked);
+                    this.mOutput.mEventActive[2] = lEventCheckBox.Checked;
+                    DisableOrEnableEventControls(2, lEventCheckBox.Checked);
                 }
-                else if (lABut.Name.Contains("Fourth"))
+                else if (lEventCheckBox.Name.Contains("Fourth"))
                 {
-                    this.mOutput.mEventActive[3] = lABut.Checked;
-                    DisableOrEnableEventControls(3, lABut.Checked);
+                    this.mOutput.mEventActive[3] = lEventCheckBox.Checked;
+                    DisableOrEnableEventControls(3, lEventCheckBox.Checked);
                 }
                 else
                 {
-                    Log.AddToDebugLog("OutputView: Unknown event checkbox: " + lABut.Name);
+                    Log.AddToDebugLog("OutputView: Unknown event checkbox: " + lEventCheckBox.Name);
                 }
                 return;
             }
@@ -3263,17 +3263,17 @@ namespace ModbusConfigurator
             }
         }
 
-        private string GetTimeFormat(long lTotalSeconds)
+        private string GetTimeFormat(long pTotalSeconds)
         {
-            if (lTotalSeconds < 60)
+            if (pTotalSeconds < 60)
             {
                 return "{3:D1},{4:D1}s";
             }
-            else if (lTotalSeconds >= 60 && lTotalSeconds < 60 * 60)
+            else if (pTotalSeconds >= 60 && pTotalSeconds < 60 * 60)
             {
                 return "{2:D1}m {3:D1},{4:D1}s";
             }
-            else if (lTotalSeconds >= 60 * 60 && lTotalSeconds < 60 * 60 * 24)
+            else if (pTotalSeconds >= 60 * 60 && pTotalSeconds < 60 * 60 * 24)
             {
                 return "{1:D1}h {2:D1}m {3:D1},{4:D1}s";
             }
@@ -3283,18 +3283,18 @@ namespace ModbusConfigurator
             }
 
         }
-        private string GetTime(string lFormat, System.TimeSpan lTimeSpan)
+        private string GetTime(string pFormat, System.TimeSpan pTimeSpan)
         {
-            string lS = "";
-            if (lTimeSpan.TotalSeconds >= 86400.0)
+            string lTime = "";
+            if (pTimeSpan.TotalSeconds >= 86400.0)
             {
-                lS = string.Format(lFormat, (int)lTimeSpan.TotalDays, (int)(lTimeSpan.TotalHours % 24), lTimeSpan.Minutes, lTimeSpan.Seconds, lTimeSpan.Milliseconds / 100);
+                lTime = string.Format(pFormat, (int)pTimeSpan.TotalDays, (int)(pTimeSpan.TotalHours % 24), pTimeSpan.Minutes, pTimeSpan.Seconds, pTimeSpan.Milliseconds / 100);
             }
             else
             {
-                lS = string.Format(lFormat, (int)lTimeSpan.TotalDays, lTimeSpan.Hours, lTimeSpan.Minutes, lTimeSpan.Seconds, lTimeSpan.Milliseconds / 100);
+                lTime = string.Format(pFormat, (int)pTimeSpan.TotalDays, pTimeSpan.Hours, pTimeSpan.Minutes, pTimeSpan.Seconds, pTimeSpan.Milliseconds / 100);
             }
-            return lS;
+            return lTime;
         }
 
         private void CalculateTimeFromSeconds()
@@ -3460,40 +3460,40 @@ namespace ModbusConfigurator
 
                 for (int i = 0; i < this.DWAGroupBox.Controls.Count; i++)
                 {
-                    string lComboBoxName = this.DWAGroupBox.Controls[i].Name;
-                    if (lComboBoxName.Contains("DWA") && lComboBoxName.Contains("TriggerType"))
+                    string lControlName = this.DWAGroupBox.Controls[i].Name;
+                    if (lControlName.Contains("DWA") && lControlName.Contains("TriggerType"))
                     {
-                        if (lComboBoxName.Contains("Enable"))
+                        if (lControlName.Contains("Enable"))
                         {
-                            lComboBoxName = lComboBoxName.Replace("DWAEnableTriggerType", "");
-                            byte lComboBoxNumber = System.Convert.ToByte(lComboBoxName);
+                            lControlName = lControlName.Replace("DWAEnableTriggerType", "");
+                            byte lControlNumber = System.Convert.ToByte(lControlName);
                             System.Windows.Forms.ComboBox lcb = this.DWAGroupBox.Controls[i] as System.Windows.Forms.ComboBox;
                             if (lcb != null)
                             {
-                                this.mOutput.mDWATriggerType[(lComboBoxNumber - 1)] = (byte)((this.mOutput.mDWATriggerType[(lComboBoxNumber - 1)] & ~0xC0) |
+                                this.mOutput.mDWATriggerType[(lControlNumber - 1)] = (byte)((this.mOutput.mDWATriggerType[(lControlNumber - 1)] & ~0xC0) |
                                     ((lcb.SelectedIndex << 2)));
                             }
                         }
-                        else if (lComboBoxName.Contains("Disable"))
+                        else if (lControlName.Contains("Disable"))
                         {
-                            lComboBoxName = lComboBoxName.Replace("DWADisableTriggerType", "");
-                            byte lComboBoxNumber = System.Convert.ToByte(lComboBoxName);
+                            lControlName = lControlName.Replace("DWADisableTriggerType", "");
+                            byte lControlNumber = System.Convert.ToByte(lControlName);
                             System.Windows.Forms.ComboBox lcb = this.DWAGroupBox.Controls[i] as System.Windows.Forms.ComboBox;
                             if (lcb != null)
                             {
-                                this.mOutput.mDWATriggerType[(lComboBoxNumber - 1)] = (byte)((this.mOutput.mDWATriggerType[(lComboBoxNumber - 1)] & ~0x03) |
+                                this.mOutput.mDWATriggerType[(lControlNumber - 1)] = (byte)((this.mOutput.mDWATriggerType[(lControlNumber - 1)] & ~0x03) |
                                     ((lcb.SelectedIndex) & 0x03));
                             }
                         }
                     }
-                    if (lComboBoxName.Contains("DWACheckBox"))
+                    if (lControlName.Contains("DWACheckBox"))
                     {
-                        lComboBoxName = lComboBoxName.Replace("DWACheckBox", "");
-                        byte lComboBoxNumber = System.Convert.ToByte(lComboBoxName);
+                        lControlName = lControlName.Replace("DWACheckBox", "");
+                        byte lControlNumber = System.Convert.ToByte(lControlName);
                         System.Windows.Forms.CheckBox lCB = this.DWAGroupBox.Controls[i] as System.Windows.Forms.CheckBox;
                         if (lCB != null)
                         {
-                            this.mOutput.mReactToDWANumber[lComboBoxNumber - 1] = lCB.Checked;
+                            this.mOutput.mReactToDWANumber[lControlNumber - 1] = lCB.Checked;
                         }
 
                     }
@@ -3693,104 +3693,104 @@ namespace ModbusConfigurator
 
         public void GetConfigStruct(out Structures.OutputConfig pOutputConfig)
         {
-            var pOutputCfg = new Structures.OutputConfig();
+            var lOutputCfg = new Structures.OutputConfig();
             StoreFormDataInStruct();
-            pOutputCfg.mActivationDelay.mActivationDelay = this.mOutput.mActivationDelay;
-            pOutputCfg.mActivationTime.mActivationTime = this.mOutput.mActivationTime;
-            pOutputCfg.mDeactivationDelay.mDeactivationDelay = this.mOutput.mDeactivationDelay;
+            lOutputCfg.mActivationDelay.mActivationDelay = this.mOutput.mActivationDelay;
+            lOutputCfg.mActivationTime.mActivationTime = this.mOutput.mActivationTime;
+            lOutputCfg.mDeactivationDelay.mDeactivationDelay = this.mOutput.mDeactivationDelay;
 
-            GetDWASettings(out pOutputCfg.mReactToDWA, out pOutputCfg.mDWATriggers);
-            GetSWASettings(out pOutputCfg.mReactToSWA);
-            pOutputCfg.mOutNumDwaCancelDwaResRez.mOutputNumber = this.mOutput.mOutputNumber;
-            pOutputCfg.mOutNumDwaCancelDwaResRez.mResetTimerOnDWA = System.Convert.ToByte(this.mOutput.mResetTimerOnDWA);
-            pOutputCfg.mOutNumDwaCancelDwaResRez.mResetTimerOnInput = System.Convert.ToByte(this.mOutput.mResetTimerOnInput);
-            GetEventsSettings(out pOutputCfg.mEventActivityAndRez, out pOutputCfg.mEventInputsAndTriggers, out pOutputCfg.mEventReactionDevAddr);
-            pOutputConfig = pOutputCfg;
+            GetDWASettings(out lOutputCfg.mReactToDWA, out lOutputCfg.mDWATriggers);
+            GetSWASettings(out lOutputCfg.mReactToSWA);
+            lOutputCfg.mOutNumDwaCancelDwaResRez.mOutputNumber = this.mOutput.mOutputNumber;
+            lOutputCfg.mOutNumDwaCancelDwaResRez.mResetTimerOnDWA = System.Convert.ToByte(this.mOutput.mResetTimerOnDWA);
+            lOutputCfg.mOutNumDwaCancelDwaResRez.mResetTimerOnInput = System.Convert.ToByte(this.mOutput.mResetTimerOnInput);
+            GetEventsSettings(out lOutputCfg.mEventActivityAndRez, out lOutputCfg.mEventInputsAndTriggers, out lOutputCfg.mEventReactionDevAddr);
+            pOutputConfig = lOutputCfg;
         }
         public void GetDWASettings(out Structures.ReactToDwa pReactToDwa, out Structures.DWATriggers pDwaTriggers)
         {
-            Structures.ReactToDwa pReact = new Structures.ReactToDwa();
-            Structures.DWATriggers pTriggers = new Structures.DWATriggers();
+            Structures.ReactToDwa lReact = new Structures.ReactToDwa();
+            Structures.DWATriggers lTriggers = new Structures.DWATriggers();
 
-            pReact.mDWA1 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[0]);
-            pReact.mDWA2 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[1]);
-            pReact.mDWA3 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[2]);
-            pReact.mDWA4 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[3]);
-            pReact.mDWA5 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[4]);
-            pReact.mDWA6 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[5]);
-            pReact.mDWA7 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[6]);
-            pReact.mDWA8 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[7]);
-            pReact.mDWA9 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[8]);
-            pReact.mDWA10 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[9]);
-            pReact.mDWA11 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[10]);
-            pReact.mDWA12 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[11]);
-            pReact.mDWA13 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[12]);
-            pReact.mDWA14 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[13]);
-            pReact.mDWA15 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[14]);
-            pReact.mBuzzer = System.Convert.ToByte(this.mOutput.mReactToDWANumber[15]);
+            lReact.mDWA1 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[0]);
+            lReact.mDWA2 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[1]);
+            lReact.mDWA3 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[2]);
+            lReact.mDWA4 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[3]);
+            lReact.mDWA5 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[4]);
+            lReact.mDWA6 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[5]);
+            lReact.mDWA7 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[6]);
+            lReact.mDWA8 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[7]);
+            lReact.mDWA9 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[8]);
+            lReact.mDWA10 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[9]);
+            lReact.mDWA11 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[10]);
+            lReact.mDWA12 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[11]);
+            lReact.mDWA13 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[12]);
+            lReact.mDWA14 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[13]);
+            lReact.mDWA15 = System.Convert.ToByte(this.mOutput.mReactToDWANumber[14]);
+            lReact.mBuzzer = System.Convert.ToByte(this.mOutput.mReactToDWANumber[15]);
 
-            pReactToDwa = pReact;
+            pReactToDwa = lReact;
 
-            pTriggers.mDWATriggers = new Structures.DWATrigger[8];
+            lTriggers.mDWATriggers = new Structures.DWATrigger[8];
 
-            for (int i = 0; i < pTriggers.mDWATriggers.Length; i++)
+            for (int i = 0; i < lTriggers.mDWATriggers.Length; i++)
             {
-                pTriggers.mDWATriggers[i].mEvenDWATrigger = this.mOutput.mDWATriggerType[i * 2];
-                pTriggers.mDWATriggers[i].mOddDWATrigger = this.mOutput.mDWATriggerType[i * 2 + 1];
+                lTriggers.mDWATriggers[i].mEvenDWATrigger = this.mOutput.mDWATriggerType[i * 2];
+                lTriggers.mDWATriggers[i].mOddDWATrigger = this.mOutput.mDWATriggerType[i * 2 + 1];
             }
-            pDwaTriggers = pTriggers;
+            pDwaTriggers = lTriggers;
         }
 
         public void GetSWASettings(out Structures.ReactToSWA pReactToSwa)
         {
-            Structures.ReactToSWA pReact = new Structures.ReactToSWA();
+            Structures.ReactToSWA lReact = new Structures.ReactToSWA();
 
-            pReact.mEnableAlarm0 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[0]);
-            pReact.mEnableAlarm1 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[1]);
-            pReact.mEnableAlarm2 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[2]);
-            pReact.mEnableAlarm3 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[3]);
-            pReact.mEnableAlarm4 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[4]);
-            pReact.mEnableAlarm5 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[5]);
-            pReact.mEnableAlarm6 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[6]);
-            pReact.mEnableAlarm7 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[7]);
-            pReact.mEnableAlarm8 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[8]);
-            pReact.mEnableAlarm9 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[9]);
-            pReact.mEnableAlarm10 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[10]);
-            pReact.mEnableAlarm11 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[11]);
-            pReact.mEnableAlarm12 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[12]);
-            pReact.mEnableAlarm13 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[13]);
-            pReact.mEnableAlarm14 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[14]);
-            pReact.mEnableAlarm15 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[15]);
-            pReact.mEnableAlarm16 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[16]);
-            pReact.mEnableAlarm17 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[17]);
-            pReact.mAlarm0Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[18]);
-            pReact.mAlarm1Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[19]);
-            pReact.mAlarm2Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[20]);
-            pReact.mAlarm3Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[21]);
-            pReact.mAlarm4Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[22]);
-            pReact.mAlarm5Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[23]);
-            pReact.mAlarm6Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[24]);
-            pReact.mAlarm7Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[25]);
-            pReact.mAlarm8Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[26]);
-            pReact.mAlarm9Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[27]);
-            pReact.mAlarm10Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[28]);
-            pReact.mAlarm11Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[29]);
-            pReact.mAlarm12Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[30]);
-            pReact.mAlarm13Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[31]);
-            pReact.mAlarm14Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[32]);
-            pReact.mAlarm15Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[33]);
-            pReact.mAlarm16Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[34]);
-            pReact.mAlarm17Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[35]);
-            pReactToSwa = pReact;
+            lReact.mEnableAlarm0 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[0]);
+            lReact.mEnableAlarm1 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[1]);
+            lReact.mEnableAlarm2 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[2]);
+            lReact.mEnableAlarm3 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[3]);
+            lReact.mEnableAlarm4 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[4]);
+            lReact.mEnableAlarm5 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[5]);
+            lReact.mEnableAlarm6 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[6]);
+            lReact.mEnableAlarm7 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[7]);
+            lReact.mEnableAlarm8 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[8]);
+            lReact.mEnableAlarm9 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[9]);
+            lReact.mEnableAlarm10 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[10]);
+            lReact.mEnableAlarm11 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[11]);
+            lReact.mEnableAlarm12 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[12]);
+            lReact.mEnableAlarm13 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[13]);
+            lReact.mEnableAlarm14 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[14]);
+            lReact.mEnableAlarm15 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[15]);
+            lReact.mEnableAlarm16 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[16]);
+            lReact.mEnableAlarm17 = System.Convert.ToUInt64(this.mOutput.mReactToSWA[17]);
+            lReact.mAlarm0Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[18]);
+            lReact.mAlarm1Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[19]);
+            lReact.mAlarm2Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[20]);
+            lReact.mAlarm3Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[21]);
+            lReact.mAlarm4Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[22]);
+            lReact.mAlarm5Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[23]);
+            lReact.mAlarm6Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[24]);
+            lReact.mAlarm7Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[25]);
+            lReact.mAlarm8Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[26]);
+            lReact.mAlarm9Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[27]);
+            lReact.mAlarm10Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[28]);
+            lReact.mAlarm11Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[29]);
+            lReact.mAlarm12Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[30]);
+            lReact.mAlarm13Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[31]);
+            lReact.mAlarm14Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[32]);
+            lReact.mAlarm15Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[33]);
+            lReact.mAlarm16Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[34]);
+            lReact.mAlarm17Reaction = System.Convert.ToUInt64(this.mOutput.mReactToSWA[35]);
+            pReactToSwa = lReact;
         }
 
 
         public void GetEventsSettings(out Structures.EventActivityAndRez pActivityAndRez, out Structures.EventInputsAndTriggers pInputAndTrigger,
             out Structures.EventReactionDevAddr pReactionDevAddr)
         {
-            Structures.EventActivityAndRez pActivity = new Structures.EventActivityAndRez();
-            Structures.EventInputsAndTriggers pInAndTrigger = new Structures.EventInputsAndTriggers();
-            Structures.EventReactionDevAddr pReactDevAddr = new Structures.EventReactionDevAddr();
+            Structures.EventActivityAndRez lActivityAndRez = new Structures.EventActivityAndRez();
+            Structures.EventInputsAndTriggers lInAndTrigger = new Structures.EventInputsAndTriggers();
+            Structures.EventReactionDevAddr lReactDevAddr = new Structures.EventReactionDevAddr();
 
             byte lActivity = 0;
             for (int i = 0; i < this.mOutput.mEventActive.Length; i++)
@@ -3798,26 +3798,26 @@ namespace ModbusConfigurator
                 lActivity = (byte)((lActivity & ~(1 << i)) |
                     ((System.Convert.ToByte(this.mOutput.mEventActive[i]) << i) & (0x01 << i)));
             }
-            pActivity.mActive = lActivity;
+            lActivityAndRez.mActive = lActivity;
 
-            pActivityAndRez = pActivity;
+            pActivityAndRez = lActivityAndRez;
 
-            pInAndTrigger.mEventInputAndTrigger = new Structures.EventInputAndTrigger[4];
+            lInAndTrigger.mEventInputAndTrigger = new Structures.EventInputAndTrigger[4];
 
-            for (int i = 0; i < pInAndTrigger.mEventInputAndTrigger.Length; i++)
+            for (int i = 0; i < lInAndTrigger.mEventInputAndTrigger.Length; i++)
             {
-                pInAndTrigger.mEventInputAndTrigger[i].mEventInput = this.mOutput.mEventReactionInputNo[i];
-                pInAndTrigger.mEventInputAndTrigger[i].mTrigger = this.mOutput.mTriggerType[i];
+                lInAndTrigger.mEventInputAndTrigger[i].mEventInput = this.mOutput.mEventReactionInputNo[i];
+                lInAndTrigger.mEventInputAndTrigger[i].mTrigger = this.mOutput.mTriggerType[i];
             }
 
-            pInputAndTrigger = pInAndTrigger;
-            pReactDevAddr.mEventReactionDevAddr = new byte[4];
+            pInputAndTrigger = lInAndTrigger;
+            lReactDevAddr.mEventReactionDevAddr = new byte[4];
 
-            for (int i = 0; i < pReactDevAddr.mEventReactionDevAddr.Length; i++)
+            for (int i = 0; i < lReactDevAddr.mEventReactionDevAddr.Length; i++)
             {
-                pReactDevAddr.mEventReactionDevAddr[i] = this.mOutput.mEventReactionDevAddr[i];
+                lReactDevAddr.mEventReactionDevAddr[i] = this.mOutput.mEventReactionDevAddr[i];
             }
-            pReactionDevAddr = pReactDevAddr;
+            pReactionDevAddr = lReactDevAddr;
         }
         #endregion
 
@@ -3826,11 +3826,11 @@ namespace ModbusConfigurator
             this.mMainForm.mOutputPageIndex = this.mTabControl.SelectedIndex;
         }
 
-        public void SetPageIndex(int lIndex)
+        public void SetPageIndex(int pIndex)
         {
             try
             {
-                this.mTabControl.SelectedIndex = lIndex;
+                this.mTabControl.SelectedIndex = pIndex;
             }
             catch
             {

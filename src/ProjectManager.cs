@@ -200,13 +200,13 @@ namespace ModbusConfigurator
             return 0;
         }
         //Metoda odpowiedzialna za załadowanie projektu
-        private static int LoadProject(string lFilePath)
+        private static int LoadProject(string pFilePath)
         {
             if (mIFormatter != null)
             {
                 try
                 {
-                    using (System.IO.Stream lStream = new System.IO.FileStream(lFilePath, System.IO.FileMode.Open,
+                    using (System.IO.Stream lStream = new System.IO.FileStream(pFilePath, System.IO.FileMode.Open,
                                                                     System.IO.FileAccess.Read, System.IO.FileShare.Read))
                     {
                         Project lReadFromFile = (Project)mIFormatter.Deserialize(lStream);
@@ -577,12 +577,12 @@ namespace ModbusConfigurator
                                     Device lFoundDev = FindDeviceFromAddr(lDevAddr, pDevices);
                                     if (lFoundDev != null)
                                     {
-                                        byte mInputCount = 0;
-                                        byte mOutputCount = 0;
-                                        DeviceDesc.GetDeviceDesc(lFoundDev.mDevName, out mInputCount, out mOutputCount);
-                                        if (mInputCount > 0)
+                                        byte lInputCount = 0;
+                                        byte lOutputCount = 0;
+                                        DeviceDesc.GetDeviceDesc(lFoundDev.mDevName, out lInputCount, out lOutputCount);
+                                        if (lInputCount > 0)
                                         {
-                                            Input lCreatedInput = new Input(mInputCount, lInputNum);
+                                            Input lCreatedInput = new Input(lInputCount, lInputNum);
                                             if (lFoundDev.mInputs != null)
                                             {
                                                 bool lIsInside = false;

@@ -139,15 +139,15 @@ namespace ModbusConfigurator
         }
         private void mMovingTimer_Tick(object sender, EventArgs e)
         {
-            Point point1 = StatusImage.Location;            // status img pos.
-            Point point2 = new Point(point1.X, StatusImage.Location.Y);
-            Point point3 = StatusText.Location;            // status text pos.
-            Point point4 = new Point(point3.X, StatusText.Location.Y);
+            Point lImagePos = StatusImage.Location;            // status img pos.
+            Point lNewImagePos = new Point(lImagePos.X, StatusImage.Location.Y);
+            Point lTextPos = StatusText.Location;            // status text pos.
+            Point lNewTextPos = new Point(lTextPos.X, StatusText.Location.Y);
 
             if (mScroll) //scroll in
             {
                 mFade = true;
-                if (point1.Y == 34) // text'n'image output (if fading doesnt work reason is here)
+                if (lImagePos.Y == 34) // text'n'image output (if fading doesnt work reason is here)
                 {
                     if (mFirstAnimation)
                     {
@@ -155,8 +155,8 @@ namespace ModbusConfigurator
                         this.StatusText.Visible=true;
                         mFirstAnimation = false;
                     }
-                    point2.Y = -10;
-                    point4.Y = 0;
+                    lNewImagePos.Y = -10;
+                    lNewTextPos.Y = 0;
                     mFade = false;
                     mScroll = false;
                     mCurrentText = mNextText;
@@ -173,7 +173,7 @@ namespace ModbusConfigurator
             else //statusbar hiding
             {
                 mFade = false;
-                if (point1.Y == mCenterPoint.Y)
+                if (lImagePos.Y == mCenterPoint.Y)
                 {
                     mMovingTimer.Stop();
                     mClearingTimer.Start();
@@ -181,10 +181,10 @@ namespace ModbusConfigurator
                 }
             }
 
-            point2.Y += 1;
-            point4.Y += 1;
-            StatusImage.Location = point2;
-            this.StatusText.Location = point4;
+            lNewImagePos.Y += 1;
+            lNewTextPos.Y += 1;
+            StatusImage.Location = lNewImagePos;
+            this.StatusText.Location = lNewTextPos;
         }
         private void mClearingTimer_Tick(object sender, EventArgs e)
         {

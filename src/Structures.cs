@@ -7,7 +7,6 @@ namespace ModbusConfigurator
     {
         //zmienialna bitowo
 
-        const UInt64 OneShifted31 = 0xFFFFFFFF80000000UL;
         //wyslane bajtowo
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -463,7 +462,7 @@ namespace ModbusConfigurator
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
             public OutputConfig[] mOutputConfig;
 
-            public DeviceConfig(int lDummyParam)
+            public DeviceConfig(int pDummyParam)
             {
                 mAddr = 0;
                 mDeviceType = 0;

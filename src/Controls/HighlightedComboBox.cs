@@ -25,12 +25,12 @@ namespace ModbusConfigurator.Controls
         {
             base.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             HighlightColor = Color.Gray;
-            DrawItem += new DrawItemEventHandler(AdvancedComboBox_DrawItem);
+            DrawItem += new DrawItemEventHandler(HighlightedComboBox_DrawItem);
         }
 
 
 
-        private void AdvancedComboBox_DrawItem(object sender, DrawItemEventArgs e)
+        private void HighlightedComboBox_DrawItem(object sender, DrawItemEventArgs e)
         {
             if (e.Index < 0)
                 return;
