@@ -530,9 +530,7 @@ namespace ModbusConfigurator
         /// <returns>valid looking HDLC frame</returns>
         private byte[] GenerateHdlcFrame(object pObject)
         {
-            byte[]	preCRC	= Serializer.GetBytes(pObject);
-            byte[]	frame	= HDLC.EncodeFrame(preCRC);
-            return frame;
+            return HDLC.EncodeFrame(Serializer.GetBytes(pObject));
         }
 
         /// <summary>

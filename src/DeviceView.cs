@@ -376,7 +376,7 @@ namespace ModbusConfigurator
 
             BindingSource lSource = new BindingSource();
             lSource.DataSource = mConfigTable;
-            mDevConfigGrid.DataSource = (object)lSource;
+            mDevConfigGrid.DataSource = lSource;
             mDevConfigGrid.DataBindingComplete += ConfigurationDataBindingComplete;
             mDevConfigGrid.Location = new Point(0, BasicSettingsGroupBox.Size.Height + 20);
             mDevConfigGrid.Size = new Size(mDevPanel.Size.Width, mDevPanel.Size.Height - mDevConfigGrid.Location.Y - 25);

@@ -163,11 +163,8 @@ namespace ModbusConfigurator
                         mProgressForm.ShowForm();
                     
                     //wyświetlenie paska postępu w tym samym miejscu co głowne okno
-                    Point lLocation;
-                    Point lLocation2 = mMainForm.Location;
-                    lLocation = new Point(lLocation2.X+60, mMainForm.Location.Y + 100);
                     if (mProgressForm != null)
-                        mProgressForm.Location = lLocation;
+                        mProgressForm.Location = new Point(mMainForm.Location.X + 60, mMainForm.Location.Y + 100);
 
                     mAsyncResult = UpgradeDelegate.BeginInvoke(null, null);
 
@@ -295,8 +292,7 @@ namespace ModbusConfigurator
         {
             SetBufferHeader();
             //dodanie adresu
-            Byte[] lConvertedAdr = new Byte[4];
-            lConvertedAdr = BitConverter.GetBytes(mCurrentAddress);
+            Byte[] lConvertedAdr = BitConverter.GetBytes(mCurrentAddress);
             Buffer.BlockCopy(lConvertedAdr, 0, mTxBuff, 4, lConvertedAdr.Length);
 
             //dodanie firmwaru z bufora źródłowego - przez 128 B 
@@ -370,7 +366,7 @@ namespace ModbusConfigurator
                     return;
             
                 Log.AddToDebugLog("Sending rest of firmware");
-                mSerial.SendPacket(mTxBuff, (Byte)(mRest + 10));
+                mSerial.SendPacket(mTxBuff, mRest + 10);
                 if (WaitForAck() == 0)
                     return;
                 Log.AddToDebugLog("Sending rest of firmware failed: TIMEOUT");
@@ -437,7 +433,7 @@ namespace ModbusConfigurator
                         break;
                     }
 
-                    if (((lByte == (byte)SerialProt.PROTO_COMMAND) || (lByte == (byte)SerialProt.PROTO_ACK))
+                    if (((lByte == SerialProt.PROTO_COMMAND) || (lByte == SerialProt.PROTO_ACK))
                     && (!mRecStart))
                     {
                         //zaczęliśmy odbierać ramkę
@@ -494,10 +490,8 @@ namespace ModbusConfigurator
         //sprawdzenie CRC i długości odebranej klatki
         private void CheckMsg(byte[] pMsg)
         {
-            Byte[] lRecCrc = BitConverter.GetBytes(BitConverter.ToUInt16(pMsg, mByteToRec - 2));
-
-            ushort lRecCrcCount = BitConverter.ToUInt16(lRecCrc, 0);
-            if (lRecCrcCount != CRC.CountCRC16(pMsg, (uint)(mByteToRec - 2)))
+            ushort lRecCrc = BitConverter.ToUInt16(pMsg, mByteToRec - 2);
+            if (lRecCrc != CRC.CountCRC16(pMsg, (uint)(mByteToRec - 2)))
             {
                 Log.AddToDebugLog("Firmware serial: wrong reply CRC");
                 return;
@@ -525,38 +519,38 @@ namespace ModbusConfigurator
             switch (cmd)
             {
                 //to nas na razie nie interesuje
-                case (byte)SerialProt.PROTO_COMMAND:
+                case SerialProt.PROTO_COMMAND:
                     Log.AddToDebugLog("Firmware upgrade: Received unwanted CMD: PROTO_COMMAND");
                     break;
 
-                case (byte)SerialProt.PROTO_ACK:
+                case SerialProt.PROTO_ACK:
                     {
                         switch (pMsg[1])
                         {
-                            case (byte)SerialProt.PROTO_PROGRAMMING_START:
+                            case SerialProt.PROTO_PROGRAMMING_START:
                                 Log.AddToDebugLog("Firmware upgrade: Received ACK PROTO_PROGRAMMING_START");
                                 mWaitingForAck = false;
                                 break;
 
-                            case (byte)SerialProt.PROTO_PROGRAM_WORD:
+                            case SerialProt.PROTO_PROGRAM_WORD:
                                 Log.AddToDebugLog("Firmware upgrade: Received ACK PROTO_PROGRAM_WORD at addr " + mCurrentAddress.ToString("X"));
                                 mWaitingForAck = false;
                                 break;
 
-                            case (byte)SerialProt.PROTO_PROGRAMMING_END:
+                            case SerialProt.PROTO_PROGRAMMING_END:
                                 Log.AddToDebugLog("Firmware upgrade: Received ACK PROTO_PROGRAMMING_END");
                                 mWaitingForAck = false;
                                 break;
 
-                            case (byte)SerialProt.PROTO_FLASH_ERASE_PROGRESS:
+                            case SerialProt.PROTO_FLASH_ERASE_PROGRESS:
                                 Log.AddToDebugLog("Firmware upgrade: Received ACK PROTO_FLASH_ERASE_PROGRESS");
                                 if (mAcceptProgress)
                                 {
                                     mReceivedProgress = true;
                                     if(mProgressForm != null)
-                                         mProgressForm.SetFormMaxProgressVal((ushort)pMsg[3]);
+                                         mProgressForm.SetFormMaxProgressVal(pMsg[3]);
                                     if(mProgressForm != null)
-                                         mProgressForm.SetFormProgress((ushort)(pMsg[4] + 1));
+                                         mProgressForm.SetFormProgress(pMsg[4] + 1);
                                 }
                                 break;
 

@@ -100,10 +100,10 @@ namespace ModbusConfigurator
                     InputNumberComboBox.Items.Add((i + 1).ToString());
                 }
 
-                InputNumberComboBox.SelectedIndex = (Int32)mInput.mInputNumber;
+                InputNumberComboBox.SelectedIndex = mInput.mInputNumber;
                 mPreviouslySelectedInputNumber = InputNumberComboBox.SelectedIndex;
 
-                InputNumberComboBox.SelectedIndex = (Int32)mInput.mInputNumber;
+                InputNumberComboBox.SelectedIndex = mInput.mInputNumber;
                 UnsuspendEvents();
                 InputDescTextBox.Text = mInput.mInputDesc;
             }
@@ -138,7 +138,7 @@ namespace ModbusConfigurator
                 }
                 mInputPanel.Dispose();
                 mInputPanel = null;
-                mParent.mDevice.mInputs[(Int32)mInput.mInputNumber] = null;
+                mParent.mDevice.mInputs[mInput.mInputNumber] = null;
                 mInput = null;
             }
 
@@ -159,7 +159,7 @@ namespace ModbusConfigurator
                 InputNumberComboBox.Items.Add((i + 1).ToString());
             }
 
-            InputNumberComboBox.SelectedIndex = (Int32)mInput.mInputNumber;
+            InputNumberComboBox.SelectedIndex = mInput.mInputNumber;
             mPreviouslySelectedInputNumber = InputNumberComboBox.SelectedIndex;
 
             InputDescTextBox.Text = "Wejście";

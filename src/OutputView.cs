@@ -1920,7 +1920,7 @@ namespace ModbusConfigurator
             this.mOutputPanel.Size = pMainFormPanel.Size;
             SetDefaultFormValues();
 
-            Initialize((int)(pOutput.mOutputNumber), pOutput.mOutputDesc);
+            Initialize(pOutput.mOutputNumber, pOutput.mOutputDesc);
         }
 
         #endregion
@@ -2656,7 +2656,7 @@ namespace ModbusConfigurator
 
                 this.mOutputPanel.Dispose();
                 this.mOutputPanel = null;
-                this.mParent.mDevice.mOutputs[(int)this.mOutput.mOutputNumber] = null;
+                this.mParent.mDevice.mOutputs[this.mOutput.mOutputNumber] = null;
                 this.mOutput = null;
             }
             if (this.mNode != null)

@@ -430,11 +430,11 @@ namespace ModbusConfigurator
                 lDevices[i].mNumberOfOutputs = lOutputs;
                 if (lOutputs > 0)
                 {
-                    lDevices[i].mOutputs = new Output[(int)lOutputs];
+                    lDevices[i].mOutputs = new Output[lOutputs];
                 }
                 if (lInputs > 0)
                 {
-                    lDevices[i].mInputs = new Input[(int)lInputs];
+                    lDevices[i].mInputs = new Input[lInputs];
                 }
                 //Przypisz aktywne wyjścia
                 for (int j = 0; j < pConfigParts[i].mDeviceConfig.mNumberOfActiveOutputs; j++)

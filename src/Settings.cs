@@ -9,15 +9,15 @@ namespace ModbusConfigurator
 
     public enum ConfigAction
     {
-        READ = (int)0,
-        WRITE = (int)1
+        READ = 0,
+        WRITE = 1
     }
 
     public enum ConfigTransmissionState
     {
-        IN_PROGRESS = (byte)0,
-        COMPLETED = (byte)1,
-        ERROR = (byte)2
+        IN_PROGRESS = 0,
+        COMPLETED = 1,
+        ERROR = 2
     }
 
     public static class ConfigReplyStates
@@ -81,7 +81,7 @@ namespace ModbusConfigurator
 
     public enum StatusDisplayImg
     {
-        INFO = (int)0,
+        INFO = 0,
         FAILURE,
         DELETED,
         WORKING,

@@ -15,25 +15,25 @@ namespace ModbusConfigurator
             private UInt32 mParams;
 
             public UInt32 mBaudrate{
-                get {return (UInt32)(mParams & (0x00FFFFFF));}
+                get {return mParams & (0x00FFFFFF);}
                 set {mParams = (mParams & (0xFF000000)) | (value & (0x00FFFFFF));}
             }
 
             public UInt32 mStopBits{
-                get {return (UInt32)((mParams & (0x03000000)) >> 24);}
-                set {mParams = (UInt32)(mParams & 0xFCFFFFFF | value<<24 & (0x03000000));}
+                get {return (mParams & (0x03000000)) >> 24;}
+                set {mParams = mParams & 0xFCFFFFFF | value<<24 & (0x03000000);}
             }
 
             public UInt32 mParity
             {
-                get { return (UInt32)((mParams & (0x0C000000)) >> 26); }
-                set { mParams = (UInt32)(mParams & 0xF3FFFFFF | value<<26 & (0x0C000000)); }
+                get { return (mParams & (0x0C000000)) >> 26; }
+                set { mParams = mParams & 0xF3FFFFFF | value<<26 & (0x0C000000); }
             }
 
             public UInt32 mRes
             {
-                get { return (UInt32)((mParams & (0xF0000000)) >> 28); }
-                set { mParams = (UInt32)(mParams & (0xFFFFFFF) | value<<28 & (0xF0000000)); }
+                get { return (mParams & (0xF0000000)) >> 28; }
+                set { mParams = mParams & (0xFFFFFFF) | value<<28 & (0xF0000000); }
             }
         };
 
@@ -269,184 +269,184 @@ namespace ModbusConfigurator
         {
             private UInt64 mReactToSwaAndRes;
             public UInt64 mEnableAlarm0{
-                get { return (UInt64)(mReactToSwaAndRes & 1); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFE)) | (value & 0x01)); }
+                get { return mReactToSwaAndRes & 1; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFE)) | (value & 0x01); }
             }
             public UInt64 mEnableAlarm1
             {
-                get { return (UInt64)((mReactToSwaAndRes & 2)>>1); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFD)) | (value << 1 & 0x02)); }
+                get { return (mReactToSwaAndRes & 2)>>1; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFD)) | (value << 1 & 0x02); }
             }
             public UInt64 mEnableAlarm2
             {
-                get { return (UInt64)((mReactToSwaAndRes & 4) >> 2); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFB)) | (value << 2 & 0x04)); }
+                get { return (mReactToSwaAndRes & 4) >> 2; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFFB)) | (value << 2 & 0x04); }
             }
             public UInt64 mEnableAlarm3
             {
-                get { return (UInt64)((mReactToSwaAndRes & 8) >> 3); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFF7)) | (value << 3 & 0x08)); }
+                get { return (mReactToSwaAndRes & 8) >> 3; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFF7)) | (value << 3 & 0x08); }
             }
             public UInt64 mEnableAlarm4
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x10) >> 4); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFEF)) | (value << 4 & 0x10)); }
+                get { return (mReactToSwaAndRes & 0x10) >> 4; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFEF)) | (value << 4 & 0x10); }
             }
             public UInt64 mEnableAlarm5
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x20) >> 5); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFDF)) | (value << 5 & 0x20)); }
+                get { return (mReactToSwaAndRes & 0x20) >> 5; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFDF)) | (value << 5 & 0x20); }
             }
             public UInt64 mEnableAlarm6
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x40) >> 6); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFFBF)) | (value << 6 & 0x40)); }
+                get { return (mReactToSwaAndRes & 0x40) >> 6; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFFBF)) | (value << 6 & 0x40); }
             }
             public UInt64 mEnableAlarm7
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x80) >> 7); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFF7F)) | (value << 7)& 0x80); }
+                get { return (mReactToSwaAndRes & 0x80) >> 7; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFF7F)) | (value << 7)& 0x80; }
             }
             public UInt64 mEnableAlarm8
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x100) >> 8); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFEFF)) | (value << 8) & 0x100); }
+                get { return (mReactToSwaAndRes & 0x100) >> 8; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFEFF)) | (value << 8) & 0x100; }
             }
             public UInt64 mEnableAlarm9
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x200) >> 9); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFDFF)) | (value << 9) & 0x200); }
+                get { return (mReactToSwaAndRes & 0x200) >> 9; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFDFF)) | (value << 9) & 0x200; }
             }
             public UInt64 mEnableAlarm10
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x400) >> 10); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFFBFF)) | (value << 10) & 0x400); }
+                get { return (mReactToSwaAndRes & 0x400) >> 10; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFFBFF)) | (value << 10) & 0x400; }
             }
             public UInt64 mEnableAlarm11
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x800) >> 11); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFF7FF)) | (value << 11) & 0x800); }
+                get { return (mReactToSwaAndRes & 0x800) >> 11; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFF7FF)) | (value << 11) & 0x800; }
             }
             public UInt64 mEnableAlarm12
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x1000) >> 12); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFEFFF)) | (value << 12) & 0x1000); }
+                get { return (mReactToSwaAndRes & 0x1000) >> 12; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFEFFF)) | (value << 12) & 0x1000; }
             }
             public UInt64 mEnableAlarm13
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x2000) >> 13); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFDFFF)) | (value << 13) & 0x2000); }
+                get { return (mReactToSwaAndRes & 0x2000) >> 13; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFDFFF)) | (value << 13) & 0x2000; }
             }
             public UInt64 mEnableAlarm14
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x4000) >> 14); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFFBFFF)) | (value << 14 & 0x4000)); }
+                get { return (mReactToSwaAndRes & 0x4000) >> 14; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFFBFFF)) | (value << 14 & 0x4000); }
             }
             public UInt64 mEnableAlarm15
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x8000) >> 15); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFF7FFF)) | (value << 15) & 0x8000); }
+                get { return (mReactToSwaAndRes & 0x8000) >> 15; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFF7FFF)) | (value << 15) & 0x8000; }
             }
             public UInt64 mEnableAlarm16
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x10000) >> 16); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFEFFFF)) | (value << 16) & 0x10000); }
+                get { return (mReactToSwaAndRes & 0x10000) >> 16; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFEFFFF)) | (value << 16) & 0x10000; }
             }
             public UInt64 mEnableAlarm17
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x20000) >> 17); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFDFFFF)) | (value << 17) & 0x20000); }
+                get { return (mReactToSwaAndRes & 0x20000) >> 17; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFDFFFF)) | (value << 17) & 0x20000; }
             }
 
             public UInt64 mAlarm0Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x40000) >> 18); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFFBFFFF)) | (value << 18) & 0x40000); }
+                get { return (mReactToSwaAndRes & 0x40000) >> 18; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFFBFFFF)) | (value << 18) & 0x40000; }
             }
             public UInt64 mAlarm1Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x80000) >> 19); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFF7FFFF)) | (value << 19) & 0x80000); }
+                get { return (mReactToSwaAndRes & 0x80000) >> 19; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFF7FFFF)) | (value << 19) & 0x80000; }
             }
             public UInt64 mAlarm2Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x100000) >> 20); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFEFFFFF)) | (value << 20) & 0x100000); }
+                get { return (mReactToSwaAndRes & 0x100000) >> 20; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFEFFFFF)) | (value << 20) & 0x100000; }
             }
             public UInt64 mAlarm3Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x200000) >> 21); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFDFFFFF)) | (value << 21) & 0x200000); }
+                get { return (mReactToSwaAndRes & 0x200000) >> 21; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFDFFFFF)) | (value << 21) & 0x200000; }
             }
             public UInt64 mAlarm4Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x400000) >> 22); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFFBFFFFF)) | (value << 22) & 0x400000); }
+                get { return (mReactToSwaAndRes & 0x400000) >> 22; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFFBFFFFF)) | (value << 22) & 0x400000; }
             }
             public UInt64 mAlarm5Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x800000) >> 23); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFF7FFFFF)) | (value << 23) & 0x800000); }
+                get { return (mReactToSwaAndRes & 0x800000) >> 23; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFF7FFFFF)) | (value << 23) & 0x800000; }
             }
             public UInt64 mAlarm6Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x1000000) >> 24 ); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFEFFFFFF)) | (value << 24) & 0x1000000); }
+                get { return (mReactToSwaAndRes & 0x1000000) >> 24 ; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFEFFFFFF)) | (value << 24) & 0x1000000; }
             }
             public UInt64 mAlarm7Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x2000000) >> 25); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFDFFFFFF)) | (value << 25) & 0x2000000); }
+                get { return (mReactToSwaAndRes & 0x2000000) >> 25; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFDFFFFFF)) | (value << 25) & 0x2000000; }
             }
             public UInt64 mAlarm8Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x4000000) >> 26); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFFBFFFFFF)) | (value << 26) & 0x4000000); }
+                get { return (mReactToSwaAndRes & 0x4000000) >> 26; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFFBFFFFFF)) | (value << 26) & 0x4000000; }
             }
             public UInt64 mAlarm9Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x8000000) >> 27); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFF7FFFFFF)) | (value << 27) & 0x8000000); }
+                get { return (mReactToSwaAndRes & 0x8000000) >> 27; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFF7FFFFFF)) | (value << 27) & 0x8000000; }
             }
             public UInt64 mAlarm10Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x10000000) >> 28); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFEFFFFFFF)) | (value << 28) & 0x10000000); }
+                get { return (mReactToSwaAndRes & 0x10000000) >> 28; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFEFFFFFFF)) | (value << 28) & 0x10000000; }
             }
             public UInt64 mAlarm11Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x20000000) >> 29); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFDFFFFFFF)) | (value << 29) & 0x20000000); }
+                get { return (mReactToSwaAndRes & 0x20000000) >> 29; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFDFFFFFFF)) | (value << 29) & 0x20000000; }
             }
             public UInt64 mAlarm12Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x40000000) >> 30); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFFBFFFFFFF)) | (value << 30) & 0x40000000); }
+                get { return (mReactToSwaAndRes & 0x40000000) >> 30; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFFBFFFFFFF)) | (value << 30) & 0x40000000; }
             }
             public UInt64 mAlarm13Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x80000000) >> 31); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFF7FFFFFFF)) | (value << 31) & 0x80000000); }
+                get { return (mReactToSwaAndRes & 0x80000000) >> 31; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFF7FFFFFFF)) | (value << 31) & 0x80000000; }
             }
             public UInt64 mAlarm14Reaction 
             { 
-                get { return (UInt64)((mReactToSwaAndRes & 0x100000000) >> 32); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFEFFFFFFFF)) | value << 32 & 0x100000000); }
+                get { return (mReactToSwaAndRes & 0x100000000) >> 32; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFEFFFFFFFF)) | value << 32 & 0x100000000; }
             }
             public UInt64 mAlarm15Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x200000000) >> 33); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFDFFFFFFFF)) | value << 33 & 0x200000000); }
+                get { return (mReactToSwaAndRes & 0x200000000) >> 33; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFDFFFFFFFF)) | value << 33 & 0x200000000; }
             }
             public UInt64 mAlarm16Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x400000000) >> 34); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFFBFFFFFFFF)) | value << 34 & 0x400000000); }
+                get { return (mReactToSwaAndRes & 0x400000000) >> 34; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFFBFFFFFFFF)) | value << 34 & 0x400000000; }
             }
             public UInt64 mAlarm17Reaction
             {
-                get { return (UInt64)((mReactToSwaAndRes & 0x800000000) >> 35); }
-                set { mReactToSwaAndRes = (UInt64)((mReactToSwaAndRes & (0xFFFFFFF7FFFFFFFF)) | value << 35 & 0x800000000); }
+                get { return (mReactToSwaAndRes & 0x800000000) >> 35; }
+                set { mReactToSwaAndRes = (mReactToSwaAndRes & (0xFFFFFFF7FFFFFFFF)) | value << 35 & 0x800000000; }
             }
             
         }

@@ -28,8 +28,8 @@ namespace ModbusConfigurator.Controls
 
             // Find the bounds for the rectangle.
             Rectangle rect = ClientRectangle;
-            rect.Y += (int)(text_size.Height / 2);
-            rect.Height -= (int)(text_size.Height / 2);
+            rect.Y += text_size.Height / 2;
+            rect.Height -= text_size.Height / 2;
 
             // Draw the GroupBox.
             ControlPaint.DrawBorder(e.Graphics, rect, _borderColor, _borderStyle);
