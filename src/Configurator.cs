@@ -15,7 +15,7 @@ namespace ModbusConfigurator
     /// </summary>
     public class Configurator
     {
-        private const byte PING_ANS = 1;
+        private const byte PING_ANS = (byte)CMD.PONG;
 
         private MMTimer TimeoutTimer;
         private ModbusConfigurator mMainForm;
@@ -542,14 +542,14 @@ namespace ModbusConfigurator
             #region 8xCmd
             if(pMessage.Length==8)
             {
-                if ( (pMessage[0]==0x02)&&
-                     (pMessage[1]==0x02)&&
-                     (pMessage[2]==0x02)&&
-                     (pMessage[3]==0x02)&&
-                     (pMessage[4]==0x02)&&
-                     (pMessage[5]==0x02)&&
-                     (pMessage[6]==0x02)&&
-                     (pMessage[7]==0x02) )
+                if ( (pMessage[0]==HDLC.START_SEQ)&&
+                     (pMessage[1]==HDLC.START_SEQ)&&
+                     (pMessage[2]==HDLC.START_SEQ)&&
+                     (pMessage[3]==HDLC.START_SEQ)&&
+                     (pMessage[4]==HDLC.START_SEQ)&&
+                     (pMessage[5]==HDLC.START_SEQ)&&
+                     (pMessage[6]==HDLC.START_SEQ)&&
+                     (pMessage[7]==HDLC.START_SEQ) )
                 {
                     mRequestPending = false;
                     mAnswerReceived = false;

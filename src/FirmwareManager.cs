@@ -144,7 +144,7 @@ namespace ModbusConfigurator
         public int StartUpgrade()
         {
             //ustawienie adresu bootloadera 
-            mCurrentAddress = 0x08003000;
+            mCurrentAddress = SerialProt.FLASH_ADDRESS_START;
             if (mFirmwareBuffer != null)
             {
                 ZeroTxBuff();
@@ -156,7 +156,7 @@ namespace ModbusConfigurator
                 mByteToRec = 0;
                 mByteCount = 0;
 
-                if (mFirmwareSize > 128)
+                if (mFirmwareSize > SerialProt.PAGE_WRITE_SIZE)
                 {
                     mProgressForm = new ProgressForm(AbortUpgrade, ProgressFormClose);
                     if (mProgressForm != null)
@@ -191,18 +191,18 @@ namespace ModbusConfigurator
             //progress bar
             if (mAbort)
                 return;
-            mRest = mFirmwareSize % 128;
+            mRest = mFirmwareSize % SerialProt.PAGE_WRITE_SIZE;
             if (mProgressForm != null)
                 mProgressForm.SetFormText("Postęp wymiany firmware'u");
             if (mProgressForm != null)
                 mProgressForm.SetFormProgress(0);
             if (mProgressForm != null)
-                mProgressForm.SetFormMaxProgressVal((ushort)(mFirmwareSize / 128));
+                mProgressForm.SetFormMaxProgressVal((ushort)(mFirmwareSize / SerialProt.PAGE_WRITE_SIZE));
 
             //wysyłanie 128 B firmwaru (niepodzielnych) oraz obsługa paska postępu
             if (mAbort)
                 return;
-            for (int i = 1; i <= mFirmwareSize / 128; i++)
+            for (int i = 1; i <= mFirmwareSize / SerialProt.PAGE_WRITE_SIZE; i++)
             {
                 if (mAbort)
                     return;
@@ -238,8 +238,8 @@ namespace ModbusConfigurator
         {
             mAcceptProgress = true;
             //mTxBuff uzupełnione na sztywno, pakiet zawsze taki sam, z wyjątkiem adresu
-            mTxBuff[0] = 0x10;
-            mTxBuff[1] = 0x01;
+            mTxBuff[0] = SerialProt.PROTO_COMMAND;
+            mTxBuff[1] = SerialProt.PROTO_PROGRAMMING_START;
             mTxBuff[2] = 0x04;
             byte[] lConvertedAdr = BitConverter.GetBytes(mCurrentAddress);
             Buffer.BlockCopy(lConvertedAdr, 0, mTxBuff, 3, lConvertedAdr.Length);
@@ -254,7 +254,7 @@ namespace ModbusConfigurator
             mWaitingForAck = true;
             if (mAbort)
                 return;
-            for (int i = 0; i <= 90; i++)
+            for (int i = 0; i <= SerialProt.WAIT_FOR_BOOTLOADER_RETRY_NUM; i++)
             {
                 if (mAbort)
                     return;
@@ -265,7 +265,7 @@ namespace ModbusConfigurator
                     //podczas kasowania pamięci reset timera
                 }
 
-                if (i == 90)
+                if (i == SerialProt.WAIT_FOR_BOOTLOADER_RETRY_NUM)
                 {
                     mAcceptProgress = false;
                     mWaitingForAck = false;
@@ -296,8 +296,8 @@ namespace ModbusConfigurator
             Buffer.BlockCopy(lConvertedAdr, 0, mTxBuff, 4, lConvertedAdr.Length);
 
             //dodanie firmwaru z bufora źródłowego - przez 128 B 
-            Buffer.BlockCopy(mFirmwareBuffer, mFirmwareBufferPos, mTxBuff, 8, 128);
-            mFirmwareBufferPos += 128;
+            Buffer.BlockCopy(mFirmwareBuffer, mFirmwareBufferPos, mTxBuff, 8, SerialProt.PAGE_WRITE_SIZE);
+            mFirmwareBufferPos += SerialProt.PAGE_WRITE_SIZE;
 
             //obliczenie CRC
             ushort lCrc16 = CRC.CountCRC16(mTxBuff, 136);
@@ -309,11 +309,11 @@ namespace ModbusConfigurator
             mWaitingForAck = true;
             if (mAbort)
                 return;
-            for (int i = 0; i <= 6; i++)
+            for (int i = 0; i <= SerialProt.WAIT_FOR_TIMEOUT_NB; i++)
             {
                 if (mAbort)
                     return;
-                if (i == 6)
+                if (i == SerialProt.WAIT_FOR_TIMEOUT_NB)
                 {
                     mAbort = true;
                     mWaitingForAck = false;
@@ -330,7 +330,7 @@ namespace ModbusConfigurator
                     return;
             }
             //zlicznie adresów dla kolejnego pakietu
-            mCurrentAddress += 128;
+            mCurrentAddress += SerialProt.PAGE_WRITE_SIZE;
         }
 
         //wysłanie firmwaru niepodzielnego na ilość 128 B
@@ -352,11 +352,11 @@ namespace ModbusConfigurator
             mWaitingForAck = true;
             if (mAbort)
                 return;
-            for (int i = 0; i <= 6; i++)
+            for (int i = 0; i <= SerialProt.WAIT_FOR_TIMEOUT_NB; i++)
             {
                 if (mAbort)
                     return;
-                if (i == 6)
+                if (i == SerialProt.WAIT_FOR_TIMEOUT_NB)
                 {
                     mAbort = true;
                     mWaitingForAck = false;
@@ -377,8 +377,8 @@ namespace ModbusConfigurator
         //wysłanie pakietu końca aktualizacji i obsługa progress baru
         private void SendUpgradeEnd()
         {
-            mTxBuff[0] = 0x10;
-            mTxBuff[1] = 0x03;
+            mTxBuff[0] = SerialProt.PROTO_COMMAND;
+            mTxBuff[1] = SerialProt.PROTO_PROGRAMMING_END;
             mTxBuff[2] = 0x00;
             //crc16
             ushort lCrc16 = CRC.CountCRC16(mTxBuff, 3);
@@ -594,8 +594,8 @@ namespace ModbusConfigurator
 
         private void SetBufferHeader()
         {
-            mTxBuff[0] = 0x10;
-            mTxBuff[1] = 0x02;
+            mTxBuff[0] = SerialProt.PROTO_COMMAND;
+            mTxBuff[1] = SerialProt.PROTO_PROGRAM_WORD;
             mTxBuff[2] = 0x85;
             mTxBuff[3] = 0x40;
         }

@@ -1877,8 +1877,8 @@ namespace ModbusConfigurator
 
 
         private string mOutputDescAndNumber = "";
-        private uint mPreviousActivationTime = 20; //in deciseconds [x100ms]
-        private uint mPreviousDeactivationDelayTime = 20; //in deciseconds [x100ms]
+        private uint mPreviousActivationTime = OutputDefaults.ACTIVATION_TIME; //in deciseconds [x100ms]
+        private uint mPreviousDeactivationDelayTime = OutputDefaults.DEACTIVATION_DELAY_TIME; //in deciseconds [x100ms]
 
         #region Constructors
 
@@ -2357,16 +2357,16 @@ namespace ModbusConfigurator
         private void SetDefaultFormValues()
         {
 
-            this.OutputActivationDelayNumeric.Minimum = 0;
-            this.OutputActivationDelayNumeric.Maximum = 16777215;
-            this.OutputActivationTimeNumeric.Minimum = 0;
-            this.OutputActivationTimeNumeric.Maximum = 16777215;
-            this.OutputDeactivationDelayNumeric.Minimum = 0;
-            this.OutputDeactivationDelayNumeric.Maximum = 16777215;
-            this.OutputActivationDelayNumeric.Value = 0;
-            this.OutputActivationTimeNumeric.Value = 20;
+            this.OutputActivationDelayNumeric.Minimum = OutputDefaults.MIN_REACTION_TIME;
+            this.OutputActivationDelayNumeric.Maximum = OutputDefaults.MAX_REACTION_TIME;
+            this.OutputActivationTimeNumeric.Minimum = OutputDefaults.MIN_ACTIVATION_TIME;
+            this.OutputActivationTimeNumeric.Maximum = OutputDefaults.MAX_ACTIVATION_TIME;
+            this.OutputDeactivationDelayNumeric.Minimum = OutputDefaults.MIN_DEACTIVATION_DELAY_TIME;
+            this.OutputDeactivationDelayNumeric.Maximum = OutputDefaults.MAX_DEACTIVATION_DELAY_TIME;
+            this.OutputActivationDelayNumeric.Value = OutputDefaults.REACTION_TIME;
+            this.OutputActivationTimeNumeric.Value = OutputDefaults.ACTIVATION_TIME;
             this.DWATimerResetCheckBox.Checked = true;
-            this.OutputDeactivationDelayNumeric.Value = 20;
+            this.OutputDeactivationDelayNumeric.Value = OutputDefaults.DEACTIVATION_DELAY_TIME;
             this.InputEvTimerResetCheckBox.Checked = true;
         }
 
@@ -2419,7 +2419,7 @@ namespace ModbusConfigurator
             this.OutputActivationDelayNumeric.Value = this.mOutput.mActivationDelay;
             if (this.mOutput.mActivationTime == 0)
             {
-                this.OutputActivationTimeNumeric.Value = 20;
+                this.OutputActivationTimeNumeric.Value = OutputDefaults.ACTIVATION_TIME;
             }
             else
             {
