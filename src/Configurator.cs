@@ -852,7 +852,7 @@ namespace ModbusConfigurator
             TimeoutTimer.Stop();
             CloseSerialPort();
             mRequestPending = false;
-            if(mConfigProcessMgr!=null && mConfigProcessMgr.GetCurrentState()==ConfigReplyStates.Started)
+            if(mConfigProcessMgr!=null && mConfigProcessMgr.GetCurrentState()==(byte)ConfigTransmissionState.IN_PROGRESS)
             {
                 mConfigProcessMgr.ReplyFailed();
             }
@@ -894,7 +894,7 @@ namespace ModbusConfigurator
             TimeoutTimer.Stop();
             CloseSerialPort();
             mRequestPending = false;
-            if (mConfigProcessMgr != null && mConfigProcessMgr.GetCurrentState() == ConfigReplyStates.Started)
+            if (mConfigProcessMgr != null && mConfigProcessMgr.GetCurrentState() == (byte)ConfigTransmissionState.IN_PROGRESS)
             {
                 mConfigProcessMgr.ReplyFailed();
             }

@@ -20,11 +20,6 @@ namespace ModbusConfigurator
         ERROR = 2
     }
 
-    public static class ConfigReplyStates
-    {
-        public const byte Started = (byte)ConfigTransmissionState.IN_PROGRESS;
-    }
-
     public static class ComSettings
     {
         public static int mBaudrate;
