@@ -146,7 +146,7 @@ namespace ModbusConfigurator.Deprecated
             ControlsCreator.AddLabelToTable(0, 0, "Numer wyjścia:", newTable); ;
             ControlsCreator.AddLabelToTable(0, 1, "Opis wyjścia:", newTable); ;
             //Kontrolka - ComboBox dla wyboru numeru wyjścia
-            ControlsCreator.AddComboBoxToTable(1, 0, (string[])null, newTable, OutputNumberChanged, "OutputNumberComboBox");
+            ControlsCreator.AddComboBoxToTable(1, 0, null, newTable, OutputNumberChanged, "OutputNumberComboBox");
             //Kontrolka - Textbox dla opisu wyjścia
             ControlsCreator.AddTextBoxToTable(1, 1, mOutput.mOutputDesc, newTable, DescriptionChanged, "OutputDescriptionTextBox");
 
@@ -195,7 +195,7 @@ namespace ModbusConfigurator.Deprecated
                 //ComboBox z listą modułów DIOX
                 ControlsCreator.AddComboBoxToTableBS(1, r, new System.Drawing.Size(150, 25), this.mDevicesComboBoxBindSource, newTable, EventsChanged, "EventModuleRow" + r.ToString());
                 //Combobox tworzony jest bez zawartości, bo zależny jest od modułu - wyboru użytkownika
-                ControlsCreator.AddComboBoxToTable(2, r, (string[])null, newTable, EventsChanged, "EventInputRow" + r.ToString());
+                ControlsCreator.AddComboBoxToTable(2, r, null, newTable, EventsChanged, "EventInputRow" + r.ToString());
                 //ComboBox z trybem wyzwalania
                 ControlsCreator.AddComboBoxToTable(3, r, InputEventTriggerType.EnableTriggerTypes, newTable, EventsChanged, "EventTriggerRow" + r.ToString());
             }
